@@ -35,7 +35,7 @@ namespace Solvirex.Dalrarix.Networking
             }
             else
             {
-                Proto.user_login_info info = new Proto.user_login_info();
+                NetProto.Proto.user_login_info info = new NetProto.Proto.user_login_info();
                 switch (method)
                 {
                     case Proto.LoginMethods.UUID:

@@ -1,0 +1,19 @@
+namespace NetProto
+{
+	/// <summary>
+	/// One plain instance of T, made on first use.
+	/// </summary>
+	public class Singleton<T> where T : class, new()
+	{
+		static T instance;
+
+		public static T Instance
+		{
+			get
+			{
+				if (instance == null) instance = new T();
+				return instance;
+			}
+		}
+	}
+}

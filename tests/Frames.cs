@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using NetProto;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Steps the engine stand-in as its host would. Each test class starts from an empty engine.
+    /// </summary>
+    public class EngineTest : IDisposable
+    {
+        public EngineTest()
+        {
+            NetCore.Instance.Close();
+            Engine.Reset();
+        }
+
+        public virtual void Dispose()
+        {
+            NetCore.Instance.Close();
+            Engine.Reset();
+        }
+
+        public static void Run(float seconds, float frame = 0.1f)
+        {
+            for (float t = 0; t < seconds - frame / 2; t += frame) Engine.Step(frame);
+        }
+
+        /// <summary>
+        /// Steps frames in real time until the condition holds; fails after five seconds.
+        /// </summary>
+        public static void Until(Func<bool> condition, string what)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 5000, "timed out waiting for " + what);
+                Thread.Sleep(2);
+                Engine.Step(0.02f);
+            }
+        }
+    }
+}
