@@ -15,6 +15,12 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
+        // The objects at the top of the hierarchy, for the host to look through.
+        public static IReadOnlyList<GameObject> rootObjects
+        {
+            get { return roots.ToArray(); }
+        }
+
         public static void Step(float deltaTime)
         {
             frameCount++;
@@ -63,6 +69,7 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             Input.Reset();
+            SceneManagement.SceneManager.Reset();
             Time.time = 0;
             Time.deltaTime = 0;
         }

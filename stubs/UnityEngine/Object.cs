@@ -21,6 +21,16 @@ namespace UnityEngine
             else ((Component)obj).gameObject.RemoveComponent((Component)obj);
         }
 
+        // Copies a prefab: the object, its children and their components, as a new root object.
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            GameObject go = original as GameObject;
+            if (go != null) return (T)(Object)go.CloneTree();
+            Component c = (Component)(Object)original;
+            GameObject clone = c.gameObject.CloneTree();
+            return (T)(Object)clone.components[c.gameObject.components.IndexOf(c)];
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
@@ -64,7 +74,7 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
         bool active = true;
         internal bool keptOnLoad;
 
@@ -77,7 +87,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform();
+            transform = new RectTransform();
             transform.Attach(this);
             components.Add(transform);
             Engine.roots.Add(this);
@@ -125,10 +135,17 @@ namespace UnityEngine
             c.Attach(this);
             components.Add(c);
             Behaviour b = c as Behaviour;
-            if (b != null) b.Added();
+            if (b != null)
+            {
+                Blanks.Fill(b, false);
+                b.fillAfterAwake = true;
+                b.Added();
+            }
             return c;
         }
 
+        // No scene holds the components the game looks up, so a missing one is added, blank, the
+        // first time the game asks for it.
         public T GetComponent<T>() where T : class
         {
             foreach (Component c in components)
@@ -136,7 +153,58 @@ namespace UnityEngine
                 T t = c as T;
                 if (t != null) return t;
             }
+            return Addable(typeof(T)) ? AddComponent(typeof(T)) as T : null;
+        }
+
+        internal static bool Addable(Type type)
+        {
+            return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Transform).IsAssignableFrom(type);
+        }
+
+        public T GetComponentInChildren<T>() where T : class
+        {
+            T found = FindInChildren<T>();
+            return found != null ? found : GetComponent<T>();
+        }
+
+        T FindInChildren<T>() where T : class
+        {
+            if (!activeInHierarchy) return null;
+            foreach (Component c in components)
+            {
+                T t = c as T;
+                if (t != null) return t;
+            }
+            foreach (Transform child in transform.children)
+            {
+                T t = child.gameObject.FindInChildren<T>();
+                if (t != null) return t;
+            }
             return null;
+        }
+
+        internal GameObject CloneTree()
+        {
+            GameObject clone = new GameObject(name);
+            clone.active = active;
+            clone.transform.localPosition = transform.localPosition;
+            clone.transform.localScale = transform.localScale;
+            foreach (Component c in components)
+            {
+                if (c is Transform) continue;
+                Component copy = c.CloneFor(clone);
+                clone.components.Add(copy);
+            }
+            foreach (Transform child in transform.children)
+            {
+                child.gameObject.CloneTree().transform.SetParent(clone.transform);
+            }
+            foreach (Component c in clone.components.ToArray())
+            {
+                Behaviour b = c as Behaviour;
+                if (b != null) b.Added();
+            }
+            return clone;
         }
 
         public T[] GetComponents<T>() where T : class
@@ -217,6 +285,20 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
+        public T GetComponentInChildren<T>() where T : class
+        {
+            return gameObject.GetComponentInChildren<T>();
+        }
+
+        internal Component CloneFor(GameObject go)
+        {
+            Component copy = (Component)MemberwiseClone();
+            copy.Attach(go);
+            Behaviour b = copy as Behaviour;
+            if (b != null) b.awoken = b.started = b.onEnableCalled = false;
+            return copy;
+        }
+
         public T[] GetComponents<T>() where T : class
         {
             return gameObject.GetComponents<T>();
@@ -239,8 +321,19 @@ namespace UnityEngine
             get { return children.Count; }
         }
 
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        public Vector3 position
+        {
+            get { return parent == null ? localPosition : parent.position + localPosition; }
+            set { localPosition = parent == null ? value : value - parent.position; }
+        }
+
+        // A child that no scene holds is made, blank, the first time the game asks for it.
         public Transform GetChild(int index)
         {
+            while (children.Count <= index) new GameObject("Child " + children.Count).transform.SetParent(this);
             return children[index];
         }
 
@@ -255,17 +348,49 @@ namespace UnityEngine
             if (was != gameObject.activeInHierarchy) gameObject.ActivationChanged(!was);
         }
 
-        // Looks a path of child names up, "A/B/C", below this transform.
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            Vector3 world = position;
+            SetParent(newParent);
+            if (worldPositionStays) position = world;
+        }
+
+        // Looks a path of child names up, "A/B/C", below this transform. No scene holds the
+        // children, so a missing one is made, blank, the first time the game asks for it.
         public Transform Find(string path)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
             {
-                t = t.children.Find(c => c.gameObject.name == part);
-                if (t == null) return null;
+                Transform next = t.children.Find(c => c.gameObject.name == part);
+                if (next == null)
+                {
+                    next = new GameObject(part).transform;
+                    next.SetParent(t);
+                }
+                t = next;
             }
             return t;
         }
+
+        public Transform FindChild(string path)
+        {
+            return Find(path);
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 anchoredPosition
+        {
+            get { return localPosition; }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
     }
 
     public class Behaviour : Component
@@ -274,6 +399,7 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
         internal bool onEnableCalled;
+        internal bool fillAfterAwake;
 
         public bool enabled
         {
@@ -307,6 +433,7 @@ namespace UnityEngine
                     awoken = true;
                     Engine.behaviours.Add(this);
                     SendMessage("Awake");
+                    if (fillAfterAwake) Blanks.Fill(this, true);
                 }
                 if (isEnabled && !destroyed && gameObject.activeInHierarchy) Enable();
             }

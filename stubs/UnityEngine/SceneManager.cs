@@ -19,6 +19,12 @@ namespace UnityEngine.SceneManagement
             pending = sceneName;
         }
 
+        internal static void Reset()
+        {
+            pending = null;
+            activeScene = null;
+        }
+
         internal static void LoadPending()
         {
             if (pending == null) return;

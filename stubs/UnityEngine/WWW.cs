@@ -16,6 +16,11 @@ namespace UnityEngine
             request = Fetch(new HttpRequestMessage(HttpMethod.Get, url));
         }
 
+        public WWW(string url, WWWForm form)
+        {
+            request = Fetch(new HttpRequestMessage(HttpMethod.Post, url) { Content = form.content });
+        }
+
         public bool isDone
         {
             get { return request.IsCompleted; }
@@ -27,6 +32,11 @@ namespace UnityEngine
         public string text
         {
             get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); }
+        }
+
+        public Texture2D texture
+        {
+            get { return Texture2D.FromBytes(bytes); }
         }
 
         async Task Fetch(HttpRequestMessage message)
@@ -43,6 +53,27 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    // The fields of a multipart form post.
+    public class WWWForm
+    {
+        internal readonly MultipartFormDataContent content = new MultipartFormDataContent();
+
+        public void AddField(string fieldName, string value)
+        {
+            content.Add(new StringContent(value), fieldName);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            ByteArrayContent part = new ByteArrayContent(contents);
+            part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mimeType);
+            content.Add(part, fieldName, fileName);
         }
     }
 }
