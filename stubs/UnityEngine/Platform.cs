@@ -5,11 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // The engine's log goes to standard error, apart from what the host prints.
     public static class Debug
     {
         public static void Log(object message)
         {
-            Console.WriteLine(message);
+            Console.Error.WriteLine(message);
         }
 
         public static void LogFormat(string format, params object[] args)
@@ -19,7 +20,7 @@ namespace UnityEngine
 
         public static void LogWarning(object message)
         {
-            Console.WriteLine("Warning: " + message);
+            Console.Error.WriteLine("Warning: " + message);
         }
 
         public static void LogWarningFormat(string format, params object[] args)
@@ -29,7 +30,7 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            Console.WriteLine("Error: " + message);
+            Console.Error.WriteLine("Error: " + message);
         }
 
         public static void LogErrorFormat(string format, params object[] args)
