@@ -41,6 +41,8 @@ namespace Solvirex.Dalrarix.Networking
                     mAPIServer = API_SERVER_FOR_PRODUCTION;
                     break;
             }
+            string apiServer = System.Environment.GetEnvironmentVariable("API_SERVER");
+            if (!string.IsNullOrEmpty(apiServer)) mAPIServer = apiServer;
             Debug.LogWarningFormat("{0} {1} GameCore Init running mode={2} platform={3}",
                 Application.bundleIdentifier,
                 Application.version,
