@@ -16,8 +16,9 @@ namespace GameServer
 {
     /// <summary>
     /// HTTP under /v1 (the agent list and the avatars) and the game's TCP protocol. Every request is
-    /// answered at once, under one lock, from the plain state in State.cs; the table is in Table.cs.
-    /// A test makes the deal repeatable with Start's shuffle seed.
+    /// answered at once, under one lock, from plain state kept in memory: accounts (Accounts.cs),
+    /// the main menu, lobby and store (Menu.cs) and one table with a bot (Table.cs). A test makes
+    /// the deal repeatable with Start's shuffle seed, or sets the next hand's cards with StackDeck.
     /// </summary>
     public partial class Server : IDisposable
     {
@@ -67,6 +68,7 @@ namespace GameServer
             tcp = new TcpListener(IPAddress.Loopback, tcpPort);
             random = shuffleSeed.HasValue ? new Random(shuffleSeed.Value) : new Random();
             RegisterAccounts();
+            RegisterMenu();
             RegisterTable();
         }
 
@@ -146,8 +148,19 @@ namespace GameServer
                     Action<Client, byte[]> answer;
                     lock (sync)
                     {
-                        if (requests.TryGetValue(id, out answer)) answer(c, frame[2..]);
-                        else Console.WriteLine("game server stand-in: no answer for {0}", id);
+                        if (!requests.TryGetValue(id, out answer)) Console.WriteLine("game server stand-in: no answer for {0}", id);
+                        else if (c.account == null && id != ENetMsgId.get_seed_req && id != ENetMsgId.user_login_req && id != ENetMsgId.heart_beat_req) Console.WriteLine("game server stand-in: {0} before login", id);
+                        else
+                        {
+                            try
+                            {
+                                answer(c, frame[2..]);
+                            }
+                            catch (Exception e)
+                            {
+                                Console.WriteLine("game server stand-in: {0} failed, {1}", id, e);
+                            }
+                        }
                     }
                 }
             }
