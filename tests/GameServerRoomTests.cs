@@ -7,6 +7,7 @@ namespace Tests
     public class GameServerRoomTests : OnlineTest
     {
         const uint Tid = 1;
+        const uint Bot = 10001;
         readonly List<string> log = new List<string>();
         int asks;
         Proto.SeatActionReqInfo ask;
@@ -39,6 +40,8 @@ namespace Tests
             core.RoomOnSeatShowHand += (tid, sid, c1, c2) => log.Add("show " + sid + " " + c1 + " " + c2);
             core.RoomOnWinner += w => log.Add("win " + w.seat + " " + w.chips + " " + w.total + " " + w.handtype);
             core.RoomOnTableHandEnd += tid => log.Add("end");
+            core.RoomOnSeatLeave += (tid, sid) => log.Add("leave " + sid);
+            core.RoomOnNotificationNoChips += tid => log.Add("no chips");
             bool joined = false;
             core.MainMenuOnPlayNowSucceed += () => joined = true;
             Login();
@@ -98,6 +101,48 @@ namespace Tests
             Assert.Contains("allin 1 910 0", log);
             Assert.Contains("show 5 2 20", log);
             Assert.Equal(2, log.FindAll(e => e == "end").Count);
+        }
+    
+        [Fact]
+        public void ChatGiftsChipsLikesAndFriendsAtTheTable()
+        {
+            SitDownAndBuyIn();
+            string chat = null, chips = null;
+            Proto.GiftList drinks = default(Proto.GiftList);
+            Proto.SendGiftInfo gift = default(Proto.SendGiftInfo);
+            uint liked = 0;
+            uint[] friends = null;
+            core.RoomOnSeatTextChat += (tid, channel, sid, text) => chat = sid + " " + text;
+            core.RoomOnGiftStoreDrinkList += l => drinks = l;
+            core.RoomOnSeatSendGift += g => gift = g;
+            core.RoomOnSeatSendChips += (tid, from, to, n) => chips = from + ">" + to + " " + n;
+            core.RoomOnProfileLike += (tid, uid) => liked = uid;
+            core.MainMenuOnOnlineFriends += l => friends = l;
+
+            core.RoomTextChat(Tid, "hello");
+            Until(() => chat == "1 hello", "the chat");
+            core.RoomGiftDrinkListReq(Tid);
+            Until(() => drinks.list != null, "the drink list");
+            core.RoomBuyGiftForSeat(Tid, 0, 1, 2);
+            Until(() => gift.ToSeats != null, "the gift");
+            Assert.Equal(new[] { 1, 5 }, gift.ToSeats);
+            Assert.Equal(995 - 2 * drinks.list[1].price, gift.FromSeatBalance);
+            core.RoomSendChips(Tid, 5, 100);
+            Until(() => chips == "1>5 100", "the chips");
+            core.RoomProfileLike(Tid, Bot);
+            Until(() => liked == Bot, "the like");
+            core.ProfileFriendRequestAccept(Bot);
+            core.MainMenuHoldemOnlineFriendsReq();
+            Until(() => friends != null, "online friends");
+            Assert.Equal(new[] { Bot }, friends);
+
+            // left with fewer chips than the big blind, the player sits out the next hand
+            core.RoomSendChips(Tid, 5, (uint)gift.FromSeatBalance - 100 - 5);
+            core.RoomFold(Tid);
+            Until(() => log.Contains("no chips"), "no chips");
+            core.RoomStandUp(Tid);
+            Until(() => log.Contains("leave 1"), "the seat left");
+            Until(() => log.FindAll(e => e == "visitor True 8").Count == 2, "visitor mode again");
         }
     }
 }

@@ -25,7 +25,7 @@ namespace GameServer
         static readonly byte[] BlankPng = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mNkYAAAAAYAAjCB0C8AAAAASUVORK5CYII=");
 
-        readonly HttpListener http = new HttpListener();
+        readonly TcpListener http;
         readonly TcpListener tcp;
         readonly List<Client> clients = new List<Client>();
         readonly Dictionary<ENetMsgId, Action<Client, byte[]>> requests = new Dictionary<ENetMsgId, Action<Client, byte[]>>();
@@ -64,7 +64,7 @@ namespace GameServer
 
         Server(int httpPort, int tcpPort, int? shuffleSeed)
         {
-            http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/v1/");
+            http = new TcpListener(IPAddress.Loopback, httpPort);
             tcp = new TcpListener(IPAddress.Loopback, tcpPort);
             random = shuffleSeed.HasValue ? new Random(shuffleSeed.Value) : new Random();
             RegisterAccounts();
@@ -94,7 +94,7 @@ namespace GameServer
                 clients.Clear();
             }
             tcp.Stop();
-            http.Close();
+            http.Stop();
         }
 
         /// <summary>
@@ -176,45 +176,67 @@ namespace GameServer
             c.tcp.Close();
         }
 
+        /// <summary>
+        /// Plain HTTP/1.1, one request per connection.
+        /// </summary>
         async Task ServeHttp()
         {
             while (true)
             {
-                HttpListenerContext ctx;
+                TcpClient tcpClient;
                 try
                 {
-                    ctx = await http.GetContextAsync();
+                    tcpClient = await http.AcceptTcpClientAsync();
                 }
                 catch (Exception)
                 {
                     return;
                 }
-                string path = ctx.Request.Url.AbsolutePath;
-                byte[] reply;
-                if (path == "/v1/agent/ips")
+                _ = Task.Run(() => AnswerHttp(tcpClient));
+            }
+        }
+
+        async Task AnswerHttp(TcpClient tcpClient)
+        {
+            using (tcpClient)
+            {
+                try
                 {
-                    reply = Encoding.UTF8.GetBytes("{\"result\":0,\"server\":[\"127.0.0.1\"]}");
-                    ctx.Response.ContentType = "application/json";
+                    NetworkStream stream = tcpClient.GetStream();
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    string[] request = (await reader.ReadLineAsync() ?? string.Empty).Split(' ');
+                    int length = 0;
+                    string header;
+                    while (!string.IsNullOrEmpty(header = await reader.ReadLineAsync()))
+                    {
+                        if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(header.Substring(15).Trim());
+                    }
+                    char[] body = new char[length];
+                    if (length > 0) await reader.ReadBlockAsync(body, 0, length);
+                    string path = request.Length > 1 ? request[1] : string.Empty;
+                    bool avatar = path.StartsWith("/v1/profiles/") && path.Contains("/avatar/");
+                    string status = "200 OK", type = "application/json";
+                    byte[] reply;
+                    if (path == "/v1/agent/ips") reply = Encoding.UTF8.GetBytes("{\"result\":0,\"server\":[\"127.0.0.1\"]}");
+                    else if (avatar && request[0] == "POST") reply = Encoding.UTF8.GetBytes("{\"result\":0}");
+                    else if (avatar)
+                    {
+                        reply = BlankPng;
+                        type = "image/png";
+                    }
+                    else
+                    {
+                        reply = new byte[0];
+                        status = "404 Not Found";
+                    }
+                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Type: {1}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n", status, type, reply.Length));
+                    await stream.WriteAsync(head);
+                    await stream.WriteAsync(reply);
                 }
-                else if (path.StartsWith("/v1/profiles/") && path.Contains("/avatar/") && ctx.Request.HttpMethod == "POST")
+                catch (Exception e)
                 {
-                    ctx.Request.InputStream.CopyTo(Stream.Null);
-                    reply = Encoding.UTF8.GetBytes("{\"result\":0}");
-                    ctx.Response.ContentType = "application/json";
+                    Console.WriteLine("game server stand-in: http {0}", e.Message);
                 }
-                else if (path.StartsWith("/v1/profiles/") && path.Contains("/avatar/"))
-                {
-                    reply = BlankPng;
-                    ctx.Response.ContentType = "image/png";
-                }
-                else
-                {
-                    reply = new byte[0];
-                    ctx.Response.StatusCode = 404;
-                }
-                ctx.Response.ContentLength64 = reply.Length;
-                ctx.Response.OutputStream.Write(reply, 0, reply.Length);
-                ctx.Response.Close();
             }
         }
     }
