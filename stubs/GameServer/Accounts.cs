@@ -362,9 +362,10 @@ namespace GameServer
             {
                 inbox_list_detail_info d = new inbox_list_detail_info();
                 d.uid = m.uid;
-                d.list = c.account.inbox.Where(x => x.from == m.uid).Select(x =>
+                List<Message> messages = c.account.inbox.Where(x => x.from == m.uid).ToList();
+                messages.ForEach(x => x.read = true);
+                d.list = messages.Select(x =>
                 {
-                    x.read = true;
                     inbox_list_detail_item item = new inbox_list_detail_item();
                     item.uid = x.from;
                     item.msg = x.text;
