@@ -50,7 +50,9 @@ public class LobbyView : MonoBehaviour {
     {
         foreach (Proto.LobbyCategory category in info.Categories)
         {
-            Button btnCategory = categories.Find(category.name + " Button").GetComponent<Button>();
+            Transform row = categories.Find("Category " + category.cid);
+            row.Find("Name Text").GetComponent<Text>().text = category.name;
+            Button btnCategory = row.GetComponent<Button>();
             Proto.LobbyCategory c = category;
             btnCategory.onClick.RemoveAllListeners();
             btnCategory.onClick.AddListener(() => showCategory(c));
