@@ -3,8 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Message;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 using System;
 /// <summary>
 /// Main menu screen. Finds its widgets by hierarchy path in Awake, so renaming or moving a child in

@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Solvirex.Dalrarix.Networking;
+using System;
+
+/// <summary>
+/// A player's profile as the server has it. The player's own one can be edited: Save hands the
+/// name and status typed, with the country shown, to OnSave.
+/// </summary>
+public class ProfileDialogView : MonoBehaviour {
+
+    public event Action<byte[]> OnUploadAvatar;
+    public event Action<string, string, CountryCodeAlpha3> OnSave;
+
+    Button btnClose;
+    Button btnSave;
+    InputField inputName;
+    InputField inputStatus;
+    Text txtCountry;
+    Text txtChips;
+    WebImage imgAvatar;
+    CountryCodeAlpha3 country;
+
+    void Awake()
+    {
+        btnClose = transform.Find("Close Button").GetComponent<Button>();
+        btnClose.onClick.AddListener(Close);
+        btnSave = transform.Find("Save Button").GetComponent<Button>();
+        btnSave.onClick.AddListener(save);
+        inputName = transform.Find("Name InputField").GetComponent<InputField>();
+        inputStatus = transform.Find("Status InputField").GetComponent<InputField>();
+        txtCountry = transform.Find("Country Text").GetComponent<Text>();
+        txtChips = transform.Find("Chips Text").GetComponent<Text>();
+        imgAvatar = transform.Find("Avatar Image").GetComponent<WebImage>();
+    }
+
+    void OnEnable()
+    {
+        GameCore.Instance.ProfileOnGetProfileSucceed += gotProfile;
+    }
+
+    void OnDisable()
+    {
+        GameCore.Instance.ProfileOnGetProfileSucceed -= gotProfile;
+    }
+
+    public void Open(uint uid, bool readOnly)
+    {
+        gameObject.SetActive(true);
+        btnSave.gameObject.SetActive(!readOnly);
+        country = Settings.Country;
+        GameCore.Instance.ProfileGetReq(uid);
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+
+    void gotProfile(Proto.Profile info)
+    {
+        inputName.text = info.Name;
+        inputStatus.text = info.Status;
+        country = info.Country;
+        txtCountry.text = Locale.CountryNames[info.Country];
+        txtChips.text = info.Chips.ToString();
+        imgAvatar.Load(info.AvatarUrl);
+    }
+
+    void save()
+    {
+        Close();
+        if (OnSave != null) OnSave(inputName.text, inputStatus.text, country);
+    }
+}
