@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void StartShowsTheGuestProfileAndTheRateQuestionAndTestShowsTheLotteryAndBadge()
+        public void StartShowsTheGuestProfileAndTheRateQuestionAndTestShowsTheLotteryAndTheBadge()
         {
             Assert.Equal("Guest 111", At<Text>("Profile Panel/Profile Button/Name Text").text);
             Assert.Equal("123131231", At<Text>("Profile Panel/Profile Button/Chips Text").text);
@@ -43,6 +43,8 @@ namespace Tests
             Assert.Equal("1024", At<Text>("DailyLottery Dialog/Chips Text").text);
             Assert.True(At<Transform>("ShortCutButtons Group/Inbox Button/inbox").gameObject.activeSelf);
             Assert.Equal("5", At<Text>("ShortCutButtons Group/Inbox Button/inbox/Text").text);
+            menu.SetInboxNewMessagesCount(100);
+            Assert.Equal("99+", At<Text>("ShortCutButtons Group/Inbox Button/inbox/Text").text);
         }
 
         [Fact]
