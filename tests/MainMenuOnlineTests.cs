@@ -85,7 +85,7 @@ namespace Tests
             Assert.Equal("and another", messages.GetChild(1).GetComponent<Text>().text);
             Assert.Equal("Message sent.", At<Text>("Inbox Dialog/Detail/Result Text").text);
         }
-    
+
         [Fact]
         public void EachRateAnswerClosesTheQuestionForGood()
         {
@@ -109,7 +109,7 @@ namespace Tests
                 Login();
             }
         }
-    
+
         [Fact]
         public void SignUpWithANewEmailDisconnectsAndWithATakenOneShowsTheError()
         {
