@@ -10,12 +10,14 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Steps the engine stand-in as its host would. Each test class starts from an empty engine.
+    /// Steps the engine stand-in as its host would. Each test starts from an empty engine, with the
+    /// API server setting on this machine: the views fetch avatars from it even offline.
     /// </summary>
     public class EngineTest : IDisposable
     {
         public EngineTest()
         {
+            Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
             NetCore.Instance.Close();
             Engine.Reset();
         }

@@ -12,8 +12,6 @@ namespace Tests
 
         public MainMenuOfflineTests()
         {
-            // The header's avatar is fetched from the API server offline too: keep it on this machine.
-            System.Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
             GameCore.Instance.Init(GameCore.RunningMode.Offline);
             menu = new GameObject("Canvas").AddComponent<MainMenuView>();
             Engine.Step(0.1f);

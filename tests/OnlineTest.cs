@@ -1,4 +1,3 @@
-using System;
 using Solvirex.Dalrarix.Networking;
 
 namespace Tests
@@ -14,7 +13,6 @@ namespace Tests
         public OnlineTest()
         {
             server = GameServer.Server.Start(shuffleSeed: 1);
-            Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
             Settings.Uuid = null;
             Settings.Email = null;
             Settings.Password = null;

@@ -25,6 +25,8 @@ public class SignUpDialogView : MonoBehaviour {
         txtMessage = transform.Find("Message Text").GetComponent<Text>();
         inputEmail = transform.Find("Email InputField").GetComponent<InputField>();
         inputPassword = transform.Find("Password InputField").GetComponent<InputField>();
+        // Nothing closes this dialog when the menu starts, so it starts closed itself.
+        gameObject.SetActive(false);
     }
 
     public void Open(string message)

@@ -11,7 +11,13 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public string name { get; set; }
+        string objectName;
+
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
 
         public static void Destroy(Object obj)
         {
@@ -274,10 +280,16 @@ namespace UnityEngine
             get { return gameObject.transform; }
         }
 
+        // A component goes by its object's name.
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
+
         internal void Attach(GameObject go)
         {
             gameObject = go;
-            name = go.name;
         }
 
         public T GetComponent<T>() where T : class
