@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 
 public class RoomView : MonoBehaviour
 {
@@ -130,6 +130,7 @@ public class RoomView : MonoBehaviour
 				GameCore.Instance.ProfileOnAddFriendSucceed += onTableAddFriendSucceed;
 				GameCore.Instance.ProfileOnAddFriendFailed += onTableAddFriendFailed;
 				GameCore.Instance.RoomOnShowEmojiWithSeat += onTableShowEmojiWithSeat;
+				GameCore.Instance.RoomOnSeatInfoGotProfile += onSeatInfoGotProfile;
  
         }
 
@@ -174,6 +175,7 @@ public class RoomView : MonoBehaviour
 		GameCore.Instance.ProfileOnAddFriendSucceed -= onTableAddFriendSucceed;
 		GameCore.Instance.ProfileOnAddFriendFailed -= onTableAddFriendFailed;
 		GameCore.Instance.RoomOnShowEmojiWithSeat -= onTableShowEmojiWithSeat;
+		GameCore.Instance.RoomOnSeatInfoGotProfile -= onSeatInfoGotProfile;
 
 	}
 
@@ -181,6 +183,11 @@ public class RoomView : MonoBehaviour
 	void onTableShowEmojiWithSeat(EmojiInfo info)
 	{
 		TableById ( 1 ).ShowEmojiWithSeat ( info.sid , info.emoji_id );
+	}
+
+	void onSeatInfoGotProfile(SeatInfoUserProfileInfo info)
+	{
+		TableById(info.tid).GotProfileByUid(info);
 	}
 
 	void onTableFriendRequest(FriendRequestInfo info)

@@ -1,5 +1,5 @@
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 using UnityEngine;
 using UnityEngine.UI;
 

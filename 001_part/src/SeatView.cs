@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -287,7 +287,7 @@ public class SeatView : MonoBehaviour
         this.imgCountryFlag.gameObject.SetActive(false);
         this.imgTournamentHeadDress.gameObject.SetActive(false);
 
-        if (info.country != CountryCodeAlpha3.None)
+        if (info.country != CountryCodeAlpha3.NNN)
         {
             imgCountryFlag.gameObject.SetActive(true);
             // The enum value is used directly as an index into roomView.countries, so the array

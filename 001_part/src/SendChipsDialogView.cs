@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 
 /// <summary>
 /// Dialog for choosing a chip amount for a seat. The amount grows with the fixed-step buttons and

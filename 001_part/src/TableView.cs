@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Solvirex.Dalrarix.Networking;
-using Solvirex.Dalrarix.Networking.Proto;
+using static Solvirex.Dalrarix.Networking.Proto;
 
 using DG.Tweening;
 
@@ -110,7 +110,7 @@ public class TableView : MonoBehaviour
         dlgGiftStore = transform.Find("GiftStore Dialog").GetComponent<GiftStoreDialogView>();
         dlgGiftStore.onLoad = loadGiftList;
         dlgGiftStore.onBuyGiftForSeat = usrBuyGiftForSeat;
-        dlgGiftStore.onBuyGiftForTable = usrBuyGiftForSeat;
+        dlgGiftStore.onBuyGiftForTable = usrBuyGiftForTable;
         dlgGiftStore.Close();
         dlgStore = transform.Find("Store Dialog").GetComponent<StoreDialogView>();
         lblMainpot = transform.Find("MainPot").GetComponent<MainPotView>();
@@ -945,6 +945,7 @@ public class TableView : MonoBehaviour
     }
     void loadProfile(int sid)
     {
+        GameCore.Instance.RoomSeatInfoProfileGet(Id, SeatByRemoteId(sid).Uid);
         GameCore.Instance.ProfileGetReq(SeatByRemoteId(sid).Uid);
     }
     void usrWantSendChips(int seatid, uint chips)

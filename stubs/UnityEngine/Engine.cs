@@ -116,10 +116,18 @@ namespace UnityEngine
         float resumeTime;
         Coroutine awaited;
 
+        readonly IEnumerator routine;
+
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
+            this.routine = routine;
             stack.Push(routine);
+        }
+
+        internal bool Started(MonoBehaviour by, IEnumerator with)
+        {
+            return owner == by && routine == with;
         }
 
         // Like the engine's, a coroutine ends with its object, and waits while the object is inactive.

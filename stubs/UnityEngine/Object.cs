@@ -80,6 +80,12 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
+        // As the engine's, an object answers for itself where a component would.
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
         public GameObject() : this("New Game Object")
         {
         }
@@ -491,6 +497,15 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) routine.done = true;
+        }
+
+        // Stops the coroutine that StartCoroutine was given this enumerator for.
+        public void StopCoroutine(System.Collections.IEnumerator routine)
+        {
+            foreach (Coroutine c in Engine.coroutines)
+            {
+                if (c.Started(this, routine)) c.done = true;
+            }
         }
     }
 }

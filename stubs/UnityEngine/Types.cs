@@ -148,6 +148,15 @@ namespace UnityEngine
             this.height = height;
         }
 
+        // Nothing is drawn, so reading the screen leaves the picture as it is.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+        }
+
+        public void Apply()
+        {
+        }
+
         // Reads the size from a PNG's header; other bytes give an empty picture.
         internal static Texture2D FromBytes(byte[] data)
         {

@@ -48,6 +48,7 @@ namespace NetProto
 			{ ENetMsgId.profile_update_succeed_ack, empty_data.UnPack },
 			{ ENetMsgId.holdem_sitdown_succeed_ack, table_seat_id_info.UnPack },
 			{ ENetMsgId.profile_like_succeed_ack, table_uid_info.UnPack },
+			{ ENetMsgId.profile_get_succeed_ack, table_profile_info.UnPack },
 			{ ENetMsgId.store_list_succeed_ack, iap_store_list_info.UnPack },
 			{ ENetMsgId.store_list_failed_ack, error_info.UnPack },
 			{ ENetMsgId.store_checkout_succeed_ack, iap_store_checkout_ack_info.UnPack },

@@ -181,6 +181,17 @@ namespace Solvirex.Dalrarix.Networking
                 net.RoomProfileLikeReq(tid, uid, gotProfileLikeSucceedAction);
             }
         }
+        public void RoomSeatInfoProfileGet(uint tid, uint uid)
+        {
+            if(OfflineMode)
+            {
+                TODO("RoomSeatInfoProfileGet Offline");
+            }
+            else
+            {
+                net.RoomSeatInfoProfileGetReq(tid, uid, gotSeatInfoProfileGetSucceedAction);
+            }
+        }
         public void RoomGiftFoodListReq(uint tid)
         {
             if (OfflineMode)

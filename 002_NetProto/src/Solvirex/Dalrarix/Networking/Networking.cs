@@ -477,6 +477,16 @@ namespace Solvirex.Dalrarix.Networking
 			NetCore.Instance.Send(ENetMsgId.profile_like_req, ti);
 		}
 
+		public void RoomSeatInfoProfileGetReq(uint tid, uint uid, System.Action<object> act)
+		{
+			NetProto.Proto.table_uid_info ti = new NetProto.Proto.table_uid_info();
+			ti.tid = tid;
+			ti.uid = uid;
+
+			NetCore.Instance.RegisterAction(ENetMsgId.profile_get_succeed_ack, act);
+			NetCore.Instance.Send(ENetMsgId.profile_get_req, ti);
+		}
+
 
 		public void RoomBuyGiftForSeat(uint tid, int seatid, int gift_type, int gift_id)
 		{
