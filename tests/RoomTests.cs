@@ -328,7 +328,11 @@ namespace Tests
             Assert.True(Find("Table/FriendRequest Dialog").activeSelf);
             Click("Table/FriendRequest Dialog/Accept Button");
             Assert.False(Find("Table/FriendRequest Dialog").activeSelf);
-            Assert.Contains(ENetMsgId.profile_friend_accept_req, sent);
+            // Now friends, so asking the bot again is turned down.
+            OpenSeatInfo(Seat5);
+            Click("Table/SeatInfo Dialog/grid/AddFriend Button");
+            NotificationView notification = Find("Notification Dialog").GetComponent<NotificationView>();
+            Until(() => notification.content.text.Contains("rejected your friend request"), "the answer to a second request");
         }
 
         [Fact]
