@@ -73,7 +73,7 @@ namespace Tests
             Assert.Contains("start 1 1 5 995 1990", log);
             Assert.Contains("no cards 5", log);
             Assert.True(ask.canCall && ask.canRaise && !ask.canCheck);
-            Assert.Equal(15ul, ask.min);
+            Assert.Equal(5ul, ask.min);
 
             Answer(() => core.RoomCall(Tid));
             Assert.Equal(new[] { "call 1 10 990", "check 5", "flop 20", "check 5" }, log.GetRange(log.Count - 4, 4));

@@ -162,10 +162,12 @@ namespace Tests
                 shown.Add(Find("Table/Deck/Card 1").GetComponent<Image>().color.r + " " + Find("Table/Deck/Card 3").GetComponent<Image>().color.r);
             };
             SitDown();
+            Assert.Equal("5 to CALL", Text("Table/Tip Panel/Message Text"));
+            Click("Table/Action Bar/Main Buttons/More Button");
             Click("Table/Action Bar/Main Buttons/Raise Button");
             MyTurn();
             Assert.Equal(new[] { 27, 52, 35, 0 }, new[] { CardId("Table/Deck/Card 1"), CardId("Table/Deck/Card 2"), CardId("Table/Deck/Card 3"), CardId("Table/Deck/Card 4") });
-            Assert.Equal("40", Text("Table/MainPot/Value Text"));
+            Assert.Equal("114", Text("Table/MainPot/Value Text"));
             Click("Table/Action Bar/Main Buttons/Check Button");
             MyTurn();
             Assert.Equal(4, CardId("Table/Deck/Card 4"));
@@ -178,10 +180,10 @@ namespace Tests
             Until(() => shown.Count == 16, "the second hand's winner");
             Assert.Equal(new[]
             {
-                "1 Raise 20 460", "5 Call 20 1980",
-                "5 Check 0 1980", "1 Check 0 460",
-                "5 Check 0 1980", "1 Bet 10 450", "5 Call 10 1970",
-                "5 Check 0 1970", "1 All-In 450 0", "5 Call 450 1520",
+                "1 Raise 57 423", "5 Call 57 1943",
+                "5 Check 0 1943", "1 Check 0 423",
+                "5 Check 0 1943", "1 Bet 10 413", "5 Call 10 1933",
+                "5 Check 0 1933", "1 All-In 413 0", "5 Call 413 1520",
                 "1 + 960 0 960", "Three Of A Kind 2 True", "1 0.5",
                 "5 Call 10 1510", "1 Fold 10 950", "5 + 20 0 1530",
             }, shown);

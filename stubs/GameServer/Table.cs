@@ -54,7 +54,7 @@ namespace GameServer
         Queue<byte> deck;
         byte[] stacked;
         byte dealer, active;
-        long currentBet, lastRaise, pot;
+        long currentBet, pot;
 
         /// <summary>
         /// The next hand deals these cards first: two to each seat in the hand, in seat-number order,
@@ -396,7 +396,6 @@ namespace GameServer
             Put(sb, Blind / 2);
             Put(bb, Blind);
             currentBet = Blind;
-            lastRaise = Blind;
             holdem_hand_start_info h = new holdem_hand_start_info();
             h.tid = TableId;
             h.dealer_seat_id = dealer;
@@ -453,7 +452,7 @@ namespace GameServer
             Seat s = SeatOf(c.account);
             if (s == null || s.sid != active || !hand.Contains(s)) return;
             long toCall = currentBet - s.bet;
-            if ((req == ENetMsgId.holdem_check_req && toCall > 0) || (req == ENetMsgId.holdem_bet_req && (amount <= 0 || amount > s.chips || (amount <= toCall && amount < s.chips))))
+            if ((req == ENetMsgId.holdem_check_req && toCall > 0) || (req == ENetMsgId.holdem_bet_req && (amount <= 0 || amount > s.chips || (amount < toCall && amount < s.chips))))
             {
                 c.Send(ENetMsgId.holdem_seat_action_ack, ActionInfo(s));
                 return;
@@ -486,7 +485,6 @@ namespace GameServer
                 {
                     ack = currentBet == 0 ? ENetMsgId.holdem_bet_with_seat_ack : ENetMsgId.holdem_raise_with_seat_ack;
                     s.action = (byte)(currentBet == 0 ? Proto.SeatAction.Bet : Proto.SeatAction.Raise);
-                    lastRaise = Math.Max(lastRaise, s.bet - currentBet);
                     currentBet = s.bet;
                     foreach (Seat x in hand) if (x != s) x.acted = false;
                 }
@@ -506,7 +504,7 @@ namespace GameServer
             long toCall = currentBet - s.bet;
             holdem_seat_action_info a = new holdem_seat_action_info();
             a.tid = TableId;
-            a.min = (ulong)Math.Min(s.chips, currentBet == 0 ? Blind : toCall + lastRaise);
+            a.min = (ulong)Math.Min(s.chips, toCall > 0 ? toCall : Blind);
             a.max = (ulong)s.chips;
             a.balance = (ulong)s.chips;
             a.fold = true;
@@ -546,7 +544,6 @@ namespace GameServer
                 s.acted = false;
             }
             currentBet = 0;
-            lastRaise = Blind;
             if (board.Count == 5)
             {
                 Showdown(live);
