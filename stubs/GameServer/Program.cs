@@ -1,5 +1,5 @@
 // Stand-in for the game server, which these machines lack: a plain replacement, not the server.
-// Runs it on 127.0.0.1 until stdin closes or Ctrl+C.
+// Runs it on 127.0.0.1 until Ctrl+C or a stop signal.
 using System;
 using System.Threading;
 
@@ -13,7 +13,7 @@ namespace GameServer
             {
                 ManualResetEventSlim stop = new ManualResetEventSlim();
                 Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-                new Thread(() => { while (Console.In.ReadLine() != null) { } stop.Set(); }) { IsBackground = true }.Start();
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => stop.Set();
                 Console.WriteLine("game server stand-in on 127.0.0.1: http 50020 (/v1), tcp 50040");
                 stop.Wait();
             }
