@@ -37,6 +37,8 @@ static class Program
                 return 2;
             }
         }
+        // The game asks the API server for avatars even offline: never its fixed addresses.
+        if (Environment.GetEnvironmentVariable("API_SERVER") == null) Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
         Application.platform = RuntimePlatform.Android;
         SceneManager.sceneLoader = LoadScene;
         SceneManager.LoadScene("Loading");
