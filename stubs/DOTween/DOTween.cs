@@ -1,17 +1,15 @@
 // Replacement for the DOTween tweening library, not the library itself: only DOTween.To for a float,
-// the one call the game makes. A tween eases its value from where it stands to the end value over
-// the engine's frames (out-quad, the library's default ease) and lands exactly on the end value.
+// the one call the game makes. A tween moves its value evenly from where it stands to the end value
+// over the engine's frames and lands exactly on the end value.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate T DOGetter<out T>();
-    public delegate void DOSetter<in T>(T pNewValue);
-
     public static class DOTween
     {
-        public static void To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static void To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
             TweenRunner.Add(new Tween(getter(), endValue, duration, setter));
         }
@@ -22,10 +20,10 @@ namespace DG.Tweening
         readonly float from;
         readonly float to;
         readonly float duration;
-        readonly DOSetter<float> setter;
+        readonly Action<float> setter;
         float elapsed;
 
-        internal Tween(float from, float to, float duration, DOSetter<float> setter)
+        internal Tween(float from, float to, float duration, Action<float> setter)
         {
             this.from = from;
             this.to = to;
@@ -42,13 +40,12 @@ namespace DG.Tweening
                 setter(to);
                 return true;
             }
-            float t = elapsed / duration;
-            setter(from + (to - from) * t * (2 - t));
+            setter(from + (to - from) * elapsed / duration);
             return false;
         }
     }
 
-    // The library's own object, kept across scene loads, that moves every tween once a frame.
+    // An object of its own, kept across scene loads, that moves every tween once a frame.
     sealed class TweenRunner : MonoBehaviour
     {
         static TweenRunner instance;
@@ -58,7 +55,7 @@ namespace DG.Tweening
         {
             if (instance == null)
             {
-                GameObject go = new GameObject("[DOTween]");
+                GameObject go = new GameObject("Tweens");
                 DontDestroyOnLoad(go);
                 instance = go.AddComponent<TweenRunner>();
             }
