@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using Solvirex.Dalrarix.Networking;
 using UnityEngine;
@@ -39,6 +40,10 @@ static class Program
         }
         // The game asks the API server for avatars even offline: never its fixed addresses.
         if (Environment.GetEnvironmentVariable("API_SERVER") == null) Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
+        // Where the device keeps the game's saved preferences between starts.
+        string prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "poker-client-example");
+        Directory.CreateDirectory(prefs);
+        PlayerPrefs.Load(Path.Combine(prefs, "PlayerPrefs.json"));
         Application.platform = RuntimePlatform.Android;
         SceneManager.sceneLoader = LoadScene;
         SceneManager.LoadScene("Loading");

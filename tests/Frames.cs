@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using NetProto;
 using UnityEngine;
@@ -11,21 +12,26 @@ namespace Tests
 {
     /// <summary>
     /// Steps the engine stand-in as its host would. Each test starts from an empty engine, with the
-    /// API server setting on this machine: the views fetch avatars from it even offline.
+    /// API server setting on this machine: the views fetch avatars from it even offline. Each test
+    /// keeps the saved preferences in a file of its own, empty at first.
     /// </summary>
     public class EngineTest : IDisposable
     {
+        protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+
         public EngineTest()
         {
             Environment.SetEnvironmentVariable("API_SERVER", "http://127.0.0.1:50020/v1");
             NetCore.Instance.Close();
             Engine.Reset();
+            PlayerPrefs.Load(prefs);
         }
 
         public virtual void Dispose()
         {
             NetCore.Instance.Close();
             Engine.Reset();
+            File.Delete(prefs);
         }
 
         public static void Run(float seconds, float frame = 0.1f)

@@ -13,9 +13,6 @@ namespace Tests
         public OnlineTest()
         {
             server = GameServer.Server.Start(shuffleSeed: 1);
-            Settings.Uuid = null;
-            Settings.Email = null;
-            Settings.Password = null;
             core = GameCore.Instance;
             core.Init(GameCore.RunningMode.LocalSandboxServer);
         }

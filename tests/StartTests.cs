@@ -45,14 +45,39 @@ namespace Tests
 {
     public class StartOnlineTests : OnlineTest
     {
-        [Fact]
-        public void OnlineStartLogsInAsANewGuestAndReachesTheMainMenu()
+        MainMenuView menu;
+
+        // A start as the device makes it: the engine afresh, the saved preferences read again.
+        void Start()
         {
-            Settings.Uid = 0;
-            GameObject canvas = new GameObject("Canvas");
-            canvas.AddComponent<LoadingView>().mode = GameCore.RunningMode.LocalSandboxServer;
+            NetProto.NetCore.Instance.Close();
+            Engine.Reset();
+            PlayerPrefs.Load(prefs);
+            SceneManager.sceneLoader = name => menu = new GameObject("Canvas").AddComponent<MainMenuView>();
+            new GameObject("Canvas").AddComponent<LoadingView>().mode = GameCore.RunningMode.LocalSandboxServer;
             Until(() => SceneManager.activeScene == "MainMenu", "the main menu");
-            Assert.NotEqual(0u, Settings.Uid);
+            Run(0.1f);
+        }
+
+        [Fact]
+        public void OnlineStartKeepsTheGuestAndAfterSignUpLogsInByEmail()
+        {
+            Start();
+            uint guest = Settings.Uid;
+            Assert.NotEqual(0u, guest);
+            Start();
+            Assert.Equal(guest, Settings.Uid);
+            Assert.False(menu.transform.Find("ShortCutButtons Group/SignOut Button").gameObject.activeSelf);
+
+            menu.transform.Find("ShortCutButtons Group/SignIn Button").GetComponent<Button>().onClick.Invoke();
+            menu.transform.Find("SignIn Dialog/Email InputField").GetComponent<InputField>().text = "ann@example.com";
+            menu.transform.Find("SignIn Dialog/Password InputField").GetComponent<InputField>().text = "secret";
+            menu.transform.Find("SignIn Dialog/SignUp Button").GetComponent<Button>().onClick.Invoke();
+            Until(() => menu.transform.Find("Quit Dialog/Title Text").GetComponent<Text>().text == "Disconnected from server", "the disconnect");
+            Start();
+            Assert.Equal((int)Proto.LoginMethods.EMAIL, Settings.LoginMethod);
+            Assert.Equal(guest, Settings.Uid);
+            Assert.True(menu.transform.Find("ShortCutButtons Group/SignOut Button").gameObject.activeSelf);
         }
 
         [Fact]
