@@ -49,9 +49,10 @@ namespace Tests
             core.MainMenuOnInboxListSucceed += l => inbox = l;
             core.MainMenuOnInboxListDetailSucceed += d => detail = d;
             Ask(() => core.MainMenuInboxSendReq(Settings.Uid, "hello"), () => sent, "the message sent");
-            Assert.Equal(1, Ask(core.MainMenuInboxUnreadCountReq, () => unread, "the unread count"));
+            Assert.Equal(2, Ask(core.MainMenuInboxUnreadCountReq, () => unread, "the unread count"));
             Ask(core.MainMenuInboxListReq, () => inbox.list, "the inbox list");
-            Assert.Equal((Settings.Uid, (byte)1), (inbox.list[0].uid, inbox.list[0].amount));
+            Assert.Equal((Bot, (byte)1), (inbox.list[0].uid, inbox.list[0].amount));
+            Assert.Equal((Settings.Uid, (byte)1), (inbox.list[1].uid, inbox.list[1].amount));
             Ask(() => core.MainMenuInboxListDetailReq(Settings.Uid), () => detail.list, "the messages");
             Assert.Equal("hello", detail.list[0].Message);
             Assert.Equal(400, Ask(() => core.MainMenuInboxSendReq(4, "hello"), () => sendFailed, "the failed send"));

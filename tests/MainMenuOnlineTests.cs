@@ -41,7 +41,6 @@ namespace Tests
             Assert.Equal("Guest" + Settings.Uid, name.text);
             Assert.Equal("11000", At<Text>("Profile Panel/Profile Button/Chips Text").text);
             Assert.Equal(1, avatar.sprite.texture.width);
-            Assert.False(At<Transform>("ShortCutButtons Group/Inbox Button/inbox").gameObject.activeSelf);
             Assert.True(At<Transform>("DailyLottery Dialog").gameObject.activeSelf);
             Assert.Equal("1000", At<Text>("DailyLottery Dialog/Chips Text").text);
             Assert.Contains("Welcome, Guest" + Settings.Uid, At<Text>("Notice Dialog/Content BG/Content Text").text);
@@ -63,27 +62,26 @@ namespace Tests
         }
 
         [Fact]
-        public void InboxShowsTheBadgeTheListTheDetailAndSendsAReply()
+        public void InboxShowsTheBotsWelcomeAndSendsAReply()
         {
-            // Sent before the menu's first frame, so its unread count comes after it.
-            core.MainMenuInboxSendReq(Settings.Uid, "note to self");
             Text badge = At<Text>("ShortCutButtons Group/Inbox Button/inbox/Text");
             Until(() => badge.text == "1", "the unread count");
 
             At<Button>("ShortCutButtons Group/Inbox Button").onClick.Invoke();
             Transform row = At<Transform>("Inbox Dialog/List").GetChild(0);
             Until(() => row.Find("Amount Text").GetComponent<Text>().text == "1", "the inbox list");
-            Assert.Equal(Settings.Uid.ToString(), row.Find("Uid Text").GetComponent<Text>().text);
+            Assert.Equal("10001", row.Find("Uid Text").GetComponent<Text>().text);
 
             row.GetComponent<Button>().onClick.Invoke();
             Transform messages = At<Transform>("Inbox Dialog/Detail/Messages");
-            Until(() => messages.childCount == 1 && messages.GetChild(0).GetComponent<Text>().text == "note to self", "the detail");
+            Until(() => messages.childCount == 1 && messages.GetChild(0).GetComponent<Text>().text.StartsWith("Welcome"), "the detail");
 
-            At<InputField>("Inbox Dialog/Detail/Message InputField").text = "and another";
+            Text result = At<Text>("Inbox Dialog/Detail/Result Text");
+            At<InputField>("Inbox Dialog/Detail/Message InputField").text = "thanks";
             At<Button>("Inbox Dialog/Detail/Send Button").onClick.Invoke();
-            Until(() => messages.childCount == 2, "the sent message");
-            Assert.Equal("and another", messages.GetChild(1).GetComponent<Text>().text);
-            Assert.Equal("Message sent.", At<Text>("Inbox Dialog/Detail/Result Text").text);
+            Until(() => result.text == "Message sent.", "the reply sent");
+            At<Button>("Inbox Dialog/Detail/Send Button").onClick.Invoke();
+            Until(() => result.text == "message not sent", "the empty reply refused");
         }
 
         [Fact]

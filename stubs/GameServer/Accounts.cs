@@ -274,7 +274,11 @@ namespace GameServer
             else
             {
                 a = accounts.Values.FirstOrDefault(x => !string.IsNullOrEmpty(m.username) && x.uuid == m.username);
-                if (a == null) a = NewAccount("Guest" + nextUid, NewAccountChips);
+                if (a == null)
+                {
+                    a = NewAccount("Guest" + nextUid, NewAccountChips);
+                    Write(bot, a, "Welcome to the tables, " + a.name + "! Good luck.");
+                }
             }
             if (a.client != null && a.client != c) a.client.tcp.Close();
             a.client = c;
@@ -382,13 +386,19 @@ namespace GameServer
                     c.Send(ENetMsgId.inbox_send_failed_ack, Error(400, "message not sent"));
                     return;
                 }
-                Message msg = new Message();
-                msg.from = c.account.uid;
-                msg.text = m.msg;
-                msg.date = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                to.inbox.Add(msg);
+                Write(c.account, to, m.msg);
                 c.Send(ENetMsgId.inbox_send_succeed_ack, new empty_data());
             });
+        }
+
+        static void Write(Account from, Account to, string text)
+        {
+            Message msg = new Message();
+            msg.from = from.uid;
+            msg.text = text;
+            msg.date = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            to.inbox.Add(msg);
+            Console.WriteLine("game server stand-in: {0} wrote to {1}: {2}", from.name, to.name, text);
         }
     }
 }
