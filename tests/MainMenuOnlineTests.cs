@@ -151,6 +151,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AvatarButtonUploadsTheCamerasPictureThatTheServerThenAnswers()
+        {
+            At<Button>("Profile Panel/Profile Button").onClick.Invoke();
+            At<Button>("Profile Dialog/Avatar Button").onClick.Invoke();
+            string url = core.APIServer + "/profiles/" + Settings.Uid + "/avatar/s/" + Settings.Uid;
+            WWW avatar = new WWW(url);
+            Until(() =>
+            {
+                if (avatar.isDone && avatar.texture.width != 256) avatar = new WWW(url);
+                return avatar.isDone && avatar.texture.width == 256;
+            }, "the uploaded avatar");
+            BigGustave.Png png = BigGustave.Png.Open(avatar.bytes);
+            Assert.Equal((256, 256), (png.Width, png.Height));
+        }
+
+        [Fact]
         public void LeaderboardsListThePlayersByChipsAndMyPlace()
         {
             At<Button>("BigButtons Group/Leaderboards Button").onClick.Invoke();

@@ -4,7 +4,9 @@ using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -15,7 +17,8 @@ using NetProto.Proto;
 namespace GameServer
 {
     /// <summary>
-    /// HTTP under /v1 (the agent list and the avatars) and the game's TCP protocol. Every request is
+    /// HTTP under /v1 (the agent list, and the avatars: the picture last posted for a uid, else a
+    /// blank one) and the game's TCP protocol. Every request is
     /// answered at once, under one lock, from plain state kept in memory: accounts (Accounts.cs),
     /// the main menu, lobby and store (Menu.cs) and one table with a bot (Table.cs). A test makes
     /// the deal repeatable with Start's shuffle seed, or sets the next hand's cards with StackDeck.
@@ -29,6 +32,7 @@ namespace GameServer
         readonly TcpListener tcp;
         readonly List<Client> clients = new List<Client>();
         readonly Dictionary<ENetMsgId, Action<Client, byte[]>> requests = new Dictionary<ENetMsgId, Action<Client, byte[]>>();
+        readonly Dictionary<uint, byte[]> avatars = new Dictionary<uint, byte[]>();
         readonly object sync = new object();
         bool stopped;
 
@@ -203,25 +207,32 @@ namespace GameServer
                 try
                 {
                     NetworkStream stream = tcpClient.GetStream();
-                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                    string[] request = (await reader.ReadLineAsync() ?? string.Empty).Split(' ');
+                    string[] head = (await ReadHead(stream)).Split("\r\n");
+                    string[] request = head[0].Split(' ');
                     int length = 0;
-                    string header;
-                    while (!string.IsNullOrEmpty(header = await reader.ReadLineAsync()))
+                    string form = null;
+                    foreach (string header in head)
                     {
                         if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(header.Substring(15).Trim());
+                        if (header.StartsWith("Content-Type:", StringComparison.OrdinalIgnoreCase)) form = header.Substring(13).Trim();
                     }
-                    char[] body = new char[length];
-                    if (length > 0) await reader.ReadBlockAsync(body, 0, length);
+                    byte[] body = new byte[length];
+                    await stream.ReadExactlyAsync(body);
                     string path = request.Length > 1 ? request[1] : string.Empty;
-                    bool avatar = path.StartsWith("/v1/profiles/") && path.Contains("/avatar/");
+                    string[] segments = path.Split('/');
+                    uint uid = 0;
+                    bool avatar = path.StartsWith("/v1/profiles/") && path.Contains("/avatar/") && uint.TryParse(segments[3], out uid);
                     string status = "200 OK", type = "application/json";
                     byte[] reply;
                     if (path == "/v1/agent/ips") reply = Encoding.UTF8.GetBytes("{\"result\":0,\"server\":[\"127.0.0.1\"]}");
-                    else if (avatar && request[0] == "POST") reply = Encoding.UTF8.GetBytes("{\"result\":0}");
+                    else if (avatar && request[0] == "POST")
+                    {
+                        lock (sync) avatars[uid] = FormFile(body, form);
+                        reply = Encoding.UTF8.GetBytes("{\"result\":0}");
+                    }
                     else if (avatar)
                     {
-                        reply = BlankPng;
+                        lock (sync) if (!avatars.TryGetValue(uid, out reply)) reply = BlankPng;
                         type = "image/png";
                     }
                     else
@@ -229,8 +240,8 @@ namespace GameServer
                         reply = new byte[0];
                         status = "404 Not Found";
                     }
-                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Type: {1}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n", status, type, reply.Length));
-                    await stream.WriteAsync(head);
+                    byte[] answer = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Type: {1}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n", status, type, reply.Length));
+                    await stream.WriteAsync(answer);
                     await stream.WriteAsync(reply);
                 }
                 catch (Exception e)
@@ -238,6 +249,32 @@ namespace GameServer
                     Console.WriteLine("game server stand-in: http {0}", e.Message);
                 }
             }
+        }
+
+        /// <summary>
+        /// The request line and the headers, up to the blank line; the body is left in the stream.
+        /// </summary>
+        static async Task<string> ReadHead(NetworkStream stream)
+        {
+            MemoryStream head = new MemoryStream();
+            byte[] one = new byte[1];
+            while (!head.ToArray().AsSpan().EndsWith("\r\n\r\n"u8))
+            {
+                await stream.ReadExactlyAsync(one);
+                head.WriteByte(one[0]);
+            }
+            return Encoding.ASCII.GetString(head.ToArray());
+        }
+
+        /// <summary>
+        /// The first part of a multipart form: what lies between its headers and the next boundary.
+        /// </summary>
+        static byte[] FormFile(byte[] body, string contentType)
+        {
+            string boundary = MediaTypeHeaderValue.Parse(contentType).Parameters.First(p => p.Name == "boundary").Value.Trim('"');
+            int start = body.AsSpan().IndexOf("\r\n\r\n"u8) + 4;
+            int length = body.AsSpan(start).IndexOf(Encoding.ASCII.GetBytes("\r\n--" + boundary));
+            return body.AsSpan(start, length).ToArray();
         }
     }
 }

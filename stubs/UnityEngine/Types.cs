@@ -1,6 +1,7 @@
 // Stand-in for the game engine's value types, art and sound: a plain, headless replacement, not the
 // engine itself. Nothing is drawn or played; art and sound are blank placeholders.
 using System;
+using BigGustave;
 
 namespace UnityEngine
 {
@@ -135,17 +136,43 @@ namespace UnityEngine
         }
     }
 
-    // A picture's size and, where it came from a file, its bytes; nothing is decoded or drawn.
+    // A picture's size, the pixels set on it and, where it came from a file, its bytes; nothing is
+    // decoded or drawn.
     public class Texture2D : Object
     {
         public int width { get; private set; }
         public int height { get; private set; }
         public byte[] bytes { get; private set; }
+        Color[] pixels;
 
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
+            pixels = new Color[width * height];
+        }
+
+        // As in the engine, the rows go from the bottom up.
+        public void SetPixels(Color[] colors)
+        {
+            pixels = colors;
+        }
+
+        // The PNG file is written by BigGustave; its rows go from the top down.
+        public byte[] EncodeToPNG()
+        {
+            PngBuilder png = PngBuilder.Create(width, height, true);
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                Color c = pixels[i];
+                png.SetPixel(new Pixel(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a), false), i % width, height - 1 - i / width);
+            }
+            return png.Save();
+        }
+
+        static byte ToByte(float value)
+        {
+            return (byte)Math.Round(Math.Clamp(value, 0, 1) * 255);
         }
 
         // Nothing is drawn, so reading the screen leaves the picture as it is.
