@@ -20,7 +20,7 @@ static class Program
   key NAME          press and release a key (Escape, LeftArrow, ..., or a key number)
   type PATH = TEXT  type TEXT into the input field at PATH
   wait SECONDS      let the game run
-  screen            print each active text with its path
+  screen            print each shown text, input field and named picture with its path
   quit";
 
     static GameCore.RunningMode mode = GameCore.RunningMode.Offline;
@@ -92,6 +92,8 @@ static class Program
                 canvas.AddComponent<LobbyView>();
                 break;
             case "Room":
+                // The scene file keeps these hidden until the table opens them.
+                foreach (string hidden in new[] { "Table/SendChips Dialog", "Table/Store Dialog", "Table/Menu" }) canvas.transform.Find(hidden).gameObject.SetActive(false);
                 canvas.AddComponent<AudioSource>();
                 canvas.AddComponent<AudioSource>();
                 canvas.AddComponent<RoomSoundController>();
@@ -145,6 +147,8 @@ static class Program
                 else return "nothing to click at " + arg;
                 return string.Empty;
             case "type":
+                // The line comes trimmed, so "PATH =" types an empty text.
+                if (arg.EndsWith(" =", StringComparison.Ordinal)) arg += " ";
                 int split = arg.IndexOf(" = ", StringComparison.Ordinal);
                 string path = split < 0 ? arg : arg.Substring(0, split);
                 GameObject field = Lookup(path);
@@ -187,6 +191,10 @@ static class Program
             if (text.text.Length > 0) screen.AppendLine(path + ": " + text.text);
         }
         foreach (InputField input in go.GetComponents<InputField>()) screen.AppendLine(path + ": [" + input.text + "]");
+        foreach (Image image in go.GetComponents<Image>())
+        {
+            if (image.sprite != null && !string.IsNullOrEmpty(image.sprite.name)) screen.AppendLine(path + ": <" + image.sprite.name + ">");
+        }
         for (int c = 0; c < go.transform.childCount; c++)
         {
             GameObject child = go.transform.GetChild(c).gameObject;

@@ -1,8 +1,9 @@
 // Stand-in for what a scene file would hold: a plain replacement, not the engine itself. No scene
 // files exist, so a component's serialized references that nothing set are given blank ones: an
-// object or component as a child named after the field, blank art and sound, and arrays of blank
-// art and sound long enough for any index the game uses. Engine types and objects are given before
-// Awake; the game's own components, where Awake has not set them, right after it.
+// object or component as a child named after the field, blank art and sound named after the field,
+// and arrays of blank art and sound long enough for any index the game uses, each named after the
+// field and its index ("faces 11"). Engine types and objects are given before Awake; the game's own
+// components, where Awake has not set them, right after it.
 using System;
 using System.Reflection;
 
@@ -43,7 +44,12 @@ namespace UnityEngine
                 for (int i = 0; i < ArrayLength; i++) array.SetValue(Make(owner, element, name + " " + i), i);
                 return array;
             }
-            if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(0, 0), new Rect(0, 0, 0, 0), new Vector2(0, 0));
+            if (type == typeof(Sprite))
+            {
+                Sprite sprite = Sprite.Create(new Texture2D(0, 0), new Rect(0, 0, 0, 0), new Vector2(0, 0));
+                sprite.name = name;
+                return sprite;
+            }
             if (type == typeof(AudioClip)) return new AudioClip { name = name };
             if (type == typeof(Texture2D)) return new Texture2D(0, 0);
             if (type != typeof(GameObject) && !GameObject.Addable(type)) return null;
