@@ -18,10 +18,10 @@ namespace GameServer
 {
     /// <summary>
     /// HTTP under /v1 (the agent list, and the avatars: the picture last posted for a uid, else a
-    /// blank one) and the game's TCP protocol. Every request is
-    /// answered at once, under one lock, from plain state kept in memory: accounts (Accounts.cs),
-    /// the main menu, lobby and store (Menu.cs) and one table with a bot (Table.cs). A test makes
-    /// the deal repeatable with Start's shuffle seed, or sets the next hand's cards with StackDeck.
+    /// blank one) and the game's TCP protocol. Every request is answered at once, under one lock,
+    /// from plain state kept in memory: accounts (Accounts.cs), the main menu, lobby and store
+    /// (Menu.cs) and one table with a bot (Table.cs). A test makes the deal repeatable with Start's
+    /// shuffle seed, or sets the next hand's cards with StackDeck.
     /// </summary>
     public partial class Server : IDisposable
     {
