@@ -258,7 +258,7 @@ namespace GameServer
         {
             MemoryStream head = new MemoryStream();
             byte[] one = new byte[1];
-            while (!head.ToArray().AsSpan().EndsWith("\r\n\r\n"u8))
+            while (!head.GetBuffer().AsSpan(0, (int)head.Length).EndsWith("\r\n\r\n"u8))
             {
                 await stream.ReadExactlyAsync(one);
                 head.WriteByte(one[0]);
