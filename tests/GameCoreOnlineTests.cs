@@ -106,6 +106,45 @@ namespace Tests
         }
 
         [Fact]
+        public void ACountryThatIsEmptyOrNoMemberArrivesAsNoCountry()
+        {
+            Proto.SeatInfo seat = default(Proto.SeatInfo);
+            Proto.SeatInfoUserProfileInfo seatProfile = default(Proto.SeatInfoUserProfileInfo);
+            Proto.Profile profile = default(Proto.Profile);
+            core.RoomOnSeatInfo += s => seat = s;
+            core.RoomOnSeatInfoGotProfile += p => seatProfile = p;
+            core.MainMenuOnLoadProfileSucceed += p => profile = p;
+            Task<user_login_info> login = Connect("uuid-5");
+            Until(() => login.IsCompleted, "the login request");
+
+            holdem_table_seat_info info = new holdem_table_seat_info();
+            info.sid = 2;
+            info.name = "Ann";
+            info.country = "";
+            server.Send(ENetMsgId.holdem_table_seat_info_ack, info);
+            Until(() => seat.Name == "Ann", "the seat info");
+            Assert.Equal(CountryCodeAlpha3.NNN, seat.Country);
+
+            core.RoomSeatInfoProfileGet(1, 7);
+            server.Expect(ENetMsgId.profile_get_req);
+            table_profile_info tableProfile = new table_profile_info();
+            tableProfile.uid = 7;
+            tableProfile.country = "CN";
+            server.Send(ENetMsgId.profile_get_succeed_ack, tableProfile);
+            Until(() => seatProfile.uid == 7, "the seat's profile");
+            Assert.Equal(CountryCodeAlpha3.NNN, seatProfile.country);
+
+            core.MainMenuLoadProfileReq();
+            server.Expect(ENetMsgId.holdem_user_profile_req);
+            holdem_user_profile userProfile = new holdem_user_profile();
+            userProfile.uid = 4242;
+            userProfile.country = "";
+            server.Send(ENetMsgId.holdem_user_profile_ack, userProfile);
+            Until(() => profile.Uid == 4242, "the profile");
+            Assert.Equal(CountryCodeAlpha3.NNN, profile.Country);
+        }
+
+        [Fact]
         public void FramesSplitOrJoinedInTheStreamAreEachDelivered()
         {
             int handEnds = 0;

@@ -25,6 +25,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AStartWhoseServerListCantBeFetchedShowsTheFailure()
+        {
+            GameObject canvas = new GameObject("Canvas");
+            canvas.AddComponent<LoadingView>().mode = GameCore.RunningMode.LocalSandboxServer;
+            Text status = TextAt(canvas, "Status Text");
+            Until(() => status.text != "" && status.text != "Checking servers...", "the failure");
+            Assert.EndsWith("(404)", status.text);
+            Assert.Null(SceneManager.activeScene);
+        }
+
+        [Fact]
         public void OfflineLobbyListsACategorysTablesAndJoinsOneIntoTheRoom()
         {
             GameCore.Instance.Init(GameCore.RunningMode.Offline);

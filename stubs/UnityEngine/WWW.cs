@@ -6,19 +6,28 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : System.IDisposable
     {
         static readonly HttpClient client = new HttpClient();
+        readonly HttpRequestMessage message;
         readonly Task request;
 
         public WWW(string url)
         {
-            request = Fetch(new HttpRequestMessage(HttpMethod.Get, url));
+            message = new HttpRequestMessage(HttpMethod.Get, url);
+            request = Fetch(message);
         }
 
         public WWW(string url, WWWForm form)
         {
-            request = Fetch(new HttpRequestMessage(HttpMethod.Post, url) { Content = form.content });
+            message = new HttpRequestMessage(HttpMethod.Post, url) { Content = form.content };
+            request = Fetch(message);
+        }
+
+        // Releases the request and what it sent; what was received stays readable.
+        public void Dispose()
+        {
+            message.Dispose();
         }
 
         public bool isDone

@@ -57,7 +57,8 @@ namespace Solvirex.Dalrarix.Networking
         {
             if(OfflineMode)
             {
-                ProfileOnReportAbuseSucceed(uid);
+                if (ProfileOnReportAbuseSucceed != null) ProfileOnReportAbuseSucceed(uid);
+                else Error("ProfileOnReportAbuseSucceed");
                 return;
             }
             gotProfileReportAbuseSucceedAction = (object obj) =>

@@ -8,8 +8,8 @@ namespace Solvirex.Dalrarix.Networking
         bool mOfflineMode = false;
         bool mDebugMode = false;
 
-        const string API_SERVER_FOR_PRODUCTION = "http://203.0.113.10:50020/v1";
-        const string API_SERVER_FOR_REMOTE_SANDBOX = "http://203.0.113.20:50020/v1";
+        const string API_SERVER_FOR_PRODUCTION = "https://203.0.113.10:50020/v1";
+        const string API_SERVER_FOR_REMOTE_SANDBOX = "https://203.0.113.20:50020/v1";
         const string API_SERVER_FOR_LOCAL_SANDBOX = "http://192.168.0.216:50020/v1";
         string mAPIServer = API_SERVER_FOR_PRODUCTION;
         string ip;

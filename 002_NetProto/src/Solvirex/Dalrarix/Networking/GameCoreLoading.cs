@@ -21,7 +21,10 @@ namespace Solvirex.Dalrarix.Networking
             else
             {
                 if (Application.internetReachability == NetworkReachability.NotReachable)
-                    LoadingOnLoadingFailed(404, "No networking...");
+                {
+                    if (LoadingOnLoadingFailed != null) LoadingOnLoadingFailed(404, "No networking...");
+                    else Error("LoadingOnLoadingFailed");
+                }
                 else StartCoroutine(_loadAgentIPs(APIServer));
             }
         }
@@ -103,9 +106,13 @@ namespace Solvirex.Dalrarix.Networking
             if(w.error!=null)
             {
                 Error(w.error);
+                if(LoadingOnLoadingFailed!=null) LoadingOnLoadingFailed(404, w.error);
+                else Error("LoadingOnLoadingFailed");
+                w.Dispose();
                 yield break;
             }
             JSONNode rep = JSON.Parse(w.text);
+            w.Dispose();
             int ret = rep["result"].AsInt;
             switch(ret)
             {

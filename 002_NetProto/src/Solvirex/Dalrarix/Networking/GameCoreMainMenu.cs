@@ -269,7 +269,8 @@ namespace Solvirex.Dalrarix.Networking
         public void MainMenuInboxSendReq(uint uid,string msg) {
             if (OfflineMode)
             {
-                MainMenuOnInboxSendSucceed();
+                if (MainMenuOnInboxSendSucceed != null) MainMenuOnInboxSendSucceed();
+                else TODO("MainMenuOnInboxSendSucceed");
             }
             else
             {
@@ -303,7 +304,8 @@ namespace Solvirex.Dalrarix.Networking
         {
             if(OfflineMode)
             {
-                MainMenuOnAppstoreRate();
+                if (MainMenuOnAppstoreRate != null) MainMenuOnAppstoreRate();
+                else TODO("MainMenuOnAppstoreRate");
             }
             else
             {
@@ -430,7 +432,7 @@ namespace Solvirex.Dalrarix.Networking
                     result.Name = info.nickname;
                     result.Chips = info.chips;
                     result.AvatarUrl = APIServer+"/profiles/"+result.Uid+"/avatar/s/"+result.Uid;
-                    result.Country = (CountryCodeAlpha3)System.Enum.Parse(typeof(CountryCodeAlpha3), info.country);
+                    result.Country = Locale.StringToCountryCodeAlpha3(info.country);
                     result.CountryOffset = info.country_offset;
                     MainMenuOnLoadProfileSucceed(result);
                 }

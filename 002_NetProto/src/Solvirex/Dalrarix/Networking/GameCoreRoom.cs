@@ -309,7 +309,7 @@ namespace Solvirex.Dalrarix.Networking
                     infoX.uid = info.uid;
                     infoX.name = info.name;
                     infoX.like = info.like;
-                    infoX.country = (CountryCodeAlpha3)System.Enum.Parse(typeof(CountryCodeAlpha3), info.country);
+                    infoX.country = Locale.StringToCountryCodeAlpha3(info.country);
                     RoomOnSeatInfoGotProfile(infoX);
                 }
                 else Error("RoomOnSeatInfoGotProfile");
@@ -640,7 +640,7 @@ namespace Solvirex.Dalrarix.Networking
                         pinfo.Name = info.name;
                         pinfo.Chips = info.chips;
                         pinfo.Action = (Proto.SeatAction)info.action;
-                        pinfo.Country = (CountryCodeAlpha3)System.Enum.Parse(typeof(CountryCodeAlpha3), info.country);
+                        pinfo.Country = Locale.StringToCountryCodeAlpha3(info.country);
                         RoomOnSeatInfo(pinfo);
                     }
                     else Error("RoomOnSeatInfo");

@@ -58,7 +58,7 @@ namespace Solvirex.Dalrarix.Networking
 			{ CountryCodeAlpha3.LTU, "Lithuania" },
 			{ CountryCodeAlpha3.LVA, "Latvia" },
 			{ CountryCodeAlpha3.EST, "Estonia" },
-			{ CountryCodeAlpha3.RUS, "Russian" },
+			{ CountryCodeAlpha3.RUS, "Russia" },
 			{ CountryCodeAlpha3.UKR, "Ukraine" },
 			{ CountryCodeAlpha3.POL, "Poland" },
 			{ CountryCodeAlpha3.ROU, "Romania" },
@@ -109,7 +109,7 @@ namespace Solvirex.Dalrarix.Networking
 				new Country() { Code = CountryCodeAlpha3.PAN.ToString(), Name = "PAN" }
 				}
 			},
-			{ "Source America", new List<Country>()
+			{ "South America", new List<Country>()
 				{ new Country() { Code = CountryCodeAlpha3.BRA.ToString(), Name = "BRA" },
 				new Country() { Code = CountryCodeAlpha3.COL.ToString(), Name = "COL" },
 				new Country() { Code = CountryCodeAlpha3.ARG.ToString(), Name = "ARG" },
@@ -144,14 +144,14 @@ namespace Solvirex.Dalrarix.Networking
 
 		/// <summary>
 		/// Converts a member name such as "USA" into its enum value, for example to turn a
-		/// Country.Code back into a key for CountryNames.
+		/// Country.Code back into a key for CountryNames. A null, empty or unknown name, "usa" among
+		/// them, is no particular country: NNN.
 		/// </summary>
 		public static CountryCodeAlpha3 StringToCountryCodeAlpha3(string cw)
 		{
-			// This overload of Enum.Parse is case-sensitive, so "usa" throws. A null input throws
-			// ArgumentNullException. An empty or unknown name throws ArgumentException. A numeric
-			// string such as "5" parses to that underlying value even when no member defines it.
-			return (CountryCodeAlpha3) Enum.Parse(typeof(CountryCodeAlpha3), cw);
+			CountryCodeAlpha3 code;
+			if (Enum.TryParse(cw, out code) && Enum.IsDefined(typeof(CountryCodeAlpha3), code)) return code;
+			return CountryCodeAlpha3.NNN;
 		}
 	}
 }
