@@ -323,6 +323,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ASecondNotificationStaysUpWhileTheFirstCloses()
+        {
+            EnterRoom();
+            SitDown();
+            NotificationView notification = Find("Notification Dialog").GetComponent<NotificationView>();
+            OpenSeatInfo(Seat5);
+            Click("Table/SeatInfo Dialog/grid/AddFriend Button");
+            Until(() => notification.content.text.Contains("accepted"), "the first notification");
+            Run(2);
+            Click("Table/SeatInfo Dialog/grid/AddFriend Button");
+            Until(() => notification.content.text.Contains("rejected"), "the second notification");
+            Run(1);
+            Assert.True(notification.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TheBotsFriendRequestIsAccepted()
         {
             EnterRoom();

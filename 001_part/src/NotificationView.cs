@@ -15,6 +15,7 @@ public class NotificationView : MonoBehaviour {
 
 	public float aniSpeed = 0.5f;
 	public float aniTime = 1.4f;
+	Coroutine ani;
 
 	// Use this for initialization
 	void Start () {
@@ -34,7 +35,8 @@ public class NotificationView : MonoBehaviour {
 		icon.Load (url);
 		this.content.text = content;
 		this.gameObject.SetActive (true);
-		StartCoroutine (openAni ());
+		if (ani != null) StopCoroutine (ani);
+		ani = StartCoroutine (openAni ());
 	}
 
 	IEnumerator closeAni(){
@@ -69,6 +71,6 @@ public class NotificationView : MonoBehaviour {
 			yield return 0;
 		}
 
-		StartCoroutine (closeAni ());
+		ani = StartCoroutine (closeAni ());
 	}
 }
