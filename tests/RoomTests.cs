@@ -320,6 +320,9 @@ namespace Tests
             Click("Table/SeatInfo Dialog/Block Button");
             Until(() => blocked == Bot, "the block");
             Assert.Contains(ENetMsgId.profile_abuse_req, sent);
+            Click("Table/SeatInfo Dialog/Close Button");
+            OpenSeatInfo(Seat5);
+            Assert.True(Find("Table/SeatInfo Dialog/head/Abuse Button").activeSelf);
         }
 
         [Fact]

@@ -140,8 +140,7 @@ public class SeatInfoDialogView : MonoBehaviour
         }
 
         OnAbuse(this.seatid);
-        // The report button is hidden after one report. Start shows it again only when the object
-        // first starts, not on each Open.
+        // The report button is hidden after one report, until the dialog is opened again.
         this.btnAbuse.gameObject.SetActive(false);
 
     }
@@ -172,6 +171,7 @@ public class SeatInfoDialogView : MonoBehaviour
         this.seatid = sid;
         this.txtName.text = name;
         this.btnAddFriend.GetComponentInChildren<Text>().text = "+Add Friend";
+        this.btnAbuse.gameObject.SetActive(true);
     }
 
     public void LoadProfile(SeatInfoUserProfileInfo info)
