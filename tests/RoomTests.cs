@@ -342,6 +342,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAnswerToAFriendRequestAfterThePlayerLeftShowsNothing()
+        {
+            EnterRoom();
+            room.TableById(1).OnFriendAddSucceed(Bot + 1);
+            room.TableById(1).OnFriendAddFailed(Bot + 1);
+            Assert.Equal("", Find("Notification Dialog").GetComponent<NotificationView>().content.text);
+        }
+
+        [Fact]
         public void TheBotsFriendRequestIsAccepted()
         {
             EnterRoom();

@@ -1174,14 +1174,23 @@ public class TableView : MonoBehaviour
     {
         dlgFriendRequest.Show(uid);
     }
+    /// <summary>
+    /// The answer can arrive after the player has left the table; then there is no name to show.
+    /// </summary>
     public void OnFriendAddSucceed(UInt32 uid)
     {
         Debug.LogWarningFormat("TODO:OnFriendAddSucceed {0}",uid);
-        RoomView.instance.ShowNotification(uid,String.Format("[<color=lightblue>{0}</color>] accepted your friend request",SeatByUid(uid).NickName));
+        var seatView = SeatByUid(uid);
+        if(null!=seatView){
+            RoomView.instance.ShowNotification(uid,String.Format("[<color=lightblue>{0}</color>] accepted your friend request",seatView.NickName));
+        }
     }
     public void OnFriendAddFailed(UInt32 uid)
     {
-        Debug.LogWarningFormat("TODO:OnFriendAddFailed {0}, {1}",uid,SeatByUid(uid).NickName);
-        RoomView.instance.ShowNotification(uid,String.Format("[<color=lightblue>{0}</color>] rejected your friend request",SeatByUid(uid).NickName));
+        var seatView = SeatByUid(uid);
+        if(null!=seatView){
+            Debug.LogWarningFormat("TODO:OnFriendAddFailed {0}, {1}",uid,seatView.NickName);
+            RoomView.instance.ShowNotification(uid,String.Format("[<color=lightblue>{0}</color>] rejected your friend request",seatView.NickName));
+        }
     }
 }
