@@ -366,6 +366,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ASeatTimerStoppedAndStartedAgainRunsItsFullTime()
+        {
+            EnterRoom();
+            SeatView seat = Find("Table/Seats_9/Seat5").GetComponent<SeatView>();
+            seat.TimerStart(10);
+            Run(5);
+            seat.TimerStop();
+            seat.TimerStart(10);
+            Run(6);
+            Assert.True(Find(Seat5 + "countDownImage").activeSelf);
+        }
+
+        [Fact]
+        public void ATimerViewStoppedAndStartedAgainRunsItsFullTime()
+        {
+            TimerView timer = new GameObject("Timer").AddComponent<TimerView>();
+            Engine.Step(0.1f);
+            timer.Start(10);
+            Run(5);
+            timer.Stop();
+            timer.Start(10);
+            Run(6);
+            Assert.True(timer.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void StandingUpLeavesTheSeatAndWatches()
         {
             EnterRoom();

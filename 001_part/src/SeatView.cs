@@ -67,6 +67,7 @@ public class SeatView : MonoBehaviour
 
     private IEnumerator giftCoroutine;
     private IEnumerator actionCoroutine;
+    private IEnumerator timerCoroutine;
 
     private GameObject giftObj;
 
@@ -249,9 +250,14 @@ public class SeatView : MonoBehaviour
 
     public void TimerStart(int secs)
     {
-        // Each call starts a new CountDown coroutine and does not stop the old one. TimerStop ends
-        // all of them through the shared isTween flag.
-        StartCoroutine(CountDown(secs));     
+        // The earlier countdown is stopped, so that it cannot end the new one through the shared
+        // isTween flag.
+        if (null != timerCoroutine)
+        {
+            StopCoroutine(timerCoroutine);
+        }
+        timerCoroutine = CountDown(secs);
+        StartCoroutine(timerCoroutine);
     }
 
     public void TimerStop()

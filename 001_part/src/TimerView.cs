@@ -7,6 +7,7 @@ public class TimerView : MonoBehaviour
 {
 	bool isTween = false;
 	Image countDownImage;
+	Coroutine countDown;
 	void Start()
 	{
 		countDownImage = GetComponent<Image> ();
@@ -14,7 +15,8 @@ public class TimerView : MonoBehaviour
 	
 	public void Start(int secs)
 	{
-		StartCoroutine (CountDown (secs));
+		if (countDown != null) StopCoroutine (countDown);
+		countDown = StartCoroutine (CountDown (secs));
 	}
 	
 	public void Stop()
