@@ -392,6 +392,16 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyAStartsNoTimerOnline()
+        {
+            EnterRoom();
+            Input.Press(KeyCode.A);
+            Run(1);
+            Input.Release(KeyCode.A);
+            Assert.Equal(1f, Find("Table/Seats_9/Seat3/countDownImage").GetComponent<Image>().fillAmount);
+        }
+
+        [Fact]
         public void StandingUpLeavesTheSeatAndWatches()
         {
             EnterRoom();

@@ -152,13 +152,13 @@ public class SeatView : MonoBehaviour
     {
         this.txtRemoteId.text = this.mRemoteId.ToString();
 
-        // Keys A and S start and stop a 10-second timer on every seat while playing.
-        if (Input.GetKeyDown(KeyCode.A))
+        // Offline, as a debugging aid, keys A and S start and stop a 10-second timer on every seat.
+        if (Singleton<GameCore>.Instance.OfflineMode && Input.GetKeyDown(KeyCode.A))
         {
             TimerStart(10);
         }
 
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Singleton<GameCore>.Instance.OfflineMode && Input.GetKeyDown(KeyCode.S))
         {
             TimerStop();
         }
