@@ -69,6 +69,16 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayNowDoesNotPullTheLobbyIntoTheRoom()
+        {
+            SceneManager.sceneLoader = name => { };
+            At<Button>("BigButtons Group/PlayNow Button").onClick.Invoke();
+            At<Button>("BigButtons Group/Lobby Button").onClick.Invoke();
+            Run(2.2f);
+            Assert.Equal("Lobby", SceneManager.activeScene);
+        }
+
+        [Fact]
         public void EscapeOnAndroidAsksToQuitAndYesQuits()
         {
             Input.Press(KeyCode.Escape);

@@ -290,8 +290,6 @@ public class MainMenuView : MonoBehaviour {
         Singleton<GameCore>.Instance.MainMenuOnLoadProfileSucceed += gotProfile;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailSucceed += onSignUpWithEmailSucceed;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailFailed += onSignUpWithEmailFailed;
-        // MainMenuOnPlayNowSucceed has no matching removal in OnDisable, so this subscription
-        // stays on the singleton.
         Singleton<GameCore>.Instance.MainMenuOnPlayNowSucceed += SwitchToRoom;
         Singleton<GameCore>.Instance.OnDisconnected += onDisconnected;
         Singleton<GameCore>.Instance.MainMenuOnProfileUpdateSucceed += onProfileUpdateSucceed;
@@ -318,6 +316,7 @@ public class MainMenuView : MonoBehaviour {
         Singleton<GameCore>.Instance.MainMenuOnLoadProfileSucceed -= gotProfile;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailSucceed -= onSignUpWithEmailSucceed;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailFailed -= onSignUpWithEmailFailed;
+        Singleton<GameCore>.Instance.MainMenuOnPlayNowSucceed -= SwitchToRoom;
         Singleton<GameCore>.Instance.OnDisconnected -= onDisconnected;
 
         Singleton<GameCore>.Instance.MainMenuOnProfileUpdateSucceed -= onProfileUpdateSucceed;
