@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OnlineStartKeepsTheGuestAndAfterSignUpLogsInByEmail()
+        public void OnlineStartKeepsTheGuestAfterSignUpLogsInByEmailAndAfterSignOutAsTheGuest()
         {
             Start();
             uint guest = Settings.Uid;
@@ -78,6 +78,13 @@ namespace Tests
             Assert.Equal((int)Proto.LoginMethods.EMAIL, Settings.LoginMethod);
             Assert.Equal(guest, Settings.Uid);
             Assert.True(menu.transform.Find("ShortCutButtons Group/SignOut Button").gameObject.activeSelf);
+
+            menu.transform.Find("ShortCutButtons Group/SignOut Button").GetComponent<Button>().onClick.Invoke();
+            Assert.True(Application.quitRequested);
+            Application.quitRequested = false;
+            Start();
+            Assert.Equal((int)Proto.LoginMethods.UUID, Settings.LoginMethod);
+            Assert.False(menu.transform.Find("ShortCutButtons Group/SignOut Button").gameObject.activeSelf);
         }
 
         [Fact]

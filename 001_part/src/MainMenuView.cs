@@ -467,7 +467,10 @@ public class MainMenuView : MonoBehaviour {
 
     void onSignOut()
     {
-        // Sign out only quits the app; stored credentials are left as they are.
+        // Sign out forgets the email login, so the next start logs in as the guest, then quits.
+        Settings.Email = string.Empty;
+        Settings.Password = string.Empty;
+        Settings.LoginMethod = 0;
         Application.Quit();
     }
 
