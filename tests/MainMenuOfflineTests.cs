@@ -85,7 +85,9 @@ namespace Tests
             Engine.Step(0.1f);
             Assert.False(At<Transform>("Quit Dialog").gameObject.activeSelf);
 
+            Input.Release(KeyCode.Escape);
             Application.platform = RuntimePlatform.Android;
+            Input.Press(KeyCode.Escape);
             Engine.Step(0.1f);
             Assert.True(At<Transform>("Quit Dialog").gameObject.activeSelf);
             Assert.Equal("Exit", At<Text>("Quit Dialog/Title Text").text);

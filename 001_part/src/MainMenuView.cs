@@ -269,9 +269,7 @@ public class MainMenuView : MonoBehaviour {
     void Update()
     {
         if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.TizenPlayer){
-            // GetKey fires on every frame the key is held, so Open is called repeatedly while
-            // Escape is down.
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 OpenQuitDialog();
             }

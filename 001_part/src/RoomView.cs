@@ -443,7 +443,7 @@ public class RoomView : MonoBehaviour
     {
         // back button on these platforms opens the quit dialog
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.TizenPlayer)
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 OpenQuitDialog();
             }
