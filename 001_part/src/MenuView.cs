@@ -21,6 +21,7 @@ public class MenuView : MonoBehaviour {
 	private Button btnHandHistory;
 	private Button btnSettings;
 	public float aniTime = 0.5f;
+	Coroutine ani;
 
 	void Awake(){
 		// The child names must match the hierarchy exactly, because each lookup is by name.
@@ -87,14 +88,16 @@ public class MenuView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Close and Open each start an independent coroutine.
+	/// Close and Open each stop the slide still running before they start their own.
 	/// </summary>
 	public void Close(){
-		StartCoroutine (closeAni ());
+		if (ani != null) StopCoroutine (ani);
+		ani = StartCoroutine (closeAni ());
 	}
 
 	public void Open(){
-		StartCoroutine (openAni ());
+		if (ani != null) StopCoroutine (ani);
+		ani = StartCoroutine (openAni ());
 	}
 
 	/// <summary>
@@ -127,6 +130,8 @@ public class MenuView : MonoBehaviour {
 			trans.anchoredPosition = pos;
 			yield return 0;
 		}
+		pos.y = posY;
+		trans.anchoredPosition = pos;
 	}
 
 }
