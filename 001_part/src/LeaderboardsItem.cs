@@ -46,6 +46,9 @@ public class LeaderboardsItem : MonoBehaviour
         {
             this.rank.gameObject.SetActive(true);
             this.rank.text = rank.ToString();
+            cup1.SetActive(false);
+            cup2.SetActive(false);
+            cup3.SetActive(false);
         }
         else
         {
@@ -102,6 +105,9 @@ public class LeaderboardsItem : MonoBehaviour
         {
             this.rank.gameObject.SetActive(true);
             this.rank.text = rank.ToString();
+            cup1.SetActive(false);
+            cup2.SetActive(false);
+            cup3.SetActive(false);
         }
         else
         {
