@@ -98,11 +98,11 @@ public class SendChipsDialogView : MonoBehaviour
 
     void ButtonSendOnClick()
     {
-        // A value of 0 sends nothing, but the dialog still closes. Send in the same frame as an
-        // add can pass a value that has not yet been capped.
+        // A value of 0 sends nothing, but the dialog still closes. The cap is applied here too, as
+        // an add in the same frame has not been capped by Update yet.
         if (value > 0 && null != OnSendChips)
         {
-            this.OnSendChips(mSeatId, value);
+            this.OnSendChips(mSeatId, value > max ? max : value);
         }
         this.Close();
     }
