@@ -779,6 +779,7 @@ public class TableView : MonoBehaviour
                 seat.OnSitDown = wantSitDownWithSeat;
                 seat.OnSeatInfo = seatInfoWithSeat;
                 seat.OnBuyGift = openGiftStoreDialog;
+				seat.OnMoveBetToPot -= moveSeatBetToPot;
 				seat.OnMoveBetToPot += moveSeatBetToPot;
             }
         }
