@@ -359,7 +359,7 @@ public class MainMenuView : MonoBehaviour {
         // Only builds whose bundle id contains this package name open the store page; others do
         // nothing.
         if(Application.bundleIdentifier.IndexOf("com.alvivan.texaspoker") > -1){
-            Application.OpenURL("market://details?id=com.alvivan.texaspoker/");
+            Application.OpenURL("market://details?id=com.alvivan.texaspoker");
         }
     }
 
