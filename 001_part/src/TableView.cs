@@ -383,7 +383,10 @@ public class TableView : MonoBehaviour
             obj.transform.localPosition = new Vector3(posX, posY, 0);
             yield return 0;
         }
+        Sprite snap = obj.GetComponent<Image>().sprite;
         Destroy(obj);
+        Destroy(snap.texture);
+        Destroy(snap);
     }
     #endregion ScreenShotButton
     

@@ -24,7 +24,8 @@ namespace UnityEngine
             if (obj == null) return;
             GameObject go = obj as GameObject;
             if (go != null) go.DestroyTree();
-            else ((Component)obj).gameObject.RemoveComponent((Component)obj);
+            else if (obj is Component) ((Component)obj).gameObject.RemoveComponent((Component)obj);
+            else obj.destroyed = true;
         }
 
         // Copies a prefab: the object, its children and their components, as a new root object.
