@@ -69,13 +69,25 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayNowDoesNotPullTheLobbyIntoTheRoom()
+        {
+            SceneManager.sceneLoader = name => { };
+            At<Button>("BigButtons Group/PlayNow Button").onClick.Invoke();
+            At<Button>("BigButtons Group/Lobby Button").onClick.Invoke();
+            Run(2.2f);
+            Assert.Equal("Lobby", SceneManager.activeScene);
+        }
+
+        [Fact]
         public void EscapeOnAndroidAsksToQuitAndYesQuits()
         {
             Input.Press(KeyCode.Escape);
             Engine.Step(0.1f);
             Assert.False(At<Transform>("Quit Dialog").gameObject.activeSelf);
 
+            Input.Release(KeyCode.Escape);
             Application.platform = RuntimePlatform.Android;
+            Input.Press(KeyCode.Escape);
             Engine.Step(0.1f);
             Assert.True(At<Transform>("Quit Dialog").gameObject.activeSelf);
             Assert.Equal("Exit", At<Text>("Quit Dialog/Title Text").text);

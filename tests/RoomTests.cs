@@ -320,6 +320,34 @@ namespace Tests
             Click("Table/SeatInfo Dialog/Block Button");
             Until(() => blocked == Bot, "the block");
             Assert.Contains(ENetMsgId.profile_abuse_req, sent);
+            Click("Table/SeatInfo Dialog/Close Button");
+            OpenSeatInfo(Seat5);
+            Assert.True(Find("Table/SeatInfo Dialog/head/Abuse Button").activeSelf);
+        }
+
+        [Fact]
+        public void ASecondNotificationStaysUpWhileTheFirstCloses()
+        {
+            EnterRoom();
+            SitDown();
+            NotificationView notification = Find("Notification Dialog").GetComponent<NotificationView>();
+            OpenSeatInfo(Seat5);
+            Click("Table/SeatInfo Dialog/grid/AddFriend Button");
+            Until(() => notification.content.text.Contains("accepted"), "the first notification");
+            Run(2);
+            Click("Table/SeatInfo Dialog/grid/AddFriend Button");
+            Until(() => notification.content.text.Contains("rejected"), "the second notification");
+            Run(1);
+            Assert.True(notification.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AnAnswerToAFriendRequestAfterThePlayerLeftShowsNothing()
+        {
+            EnterRoom();
+            room.TableById(1).OnFriendAddSucceed(Bot + 1);
+            room.TableById(1).OnFriendAddFailed(Bot + 1);
+            Assert.Equal("", Find("Notification Dialog").GetComponent<NotificationView>().content.text);
         }
 
         [Fact]
@@ -335,6 +363,42 @@ namespace Tests
             Click("Table/SeatInfo Dialog/grid/AddFriend Button");
             NotificationView notification = Find("Notification Dialog").GetComponent<NotificationView>();
             Until(() => notification.content.text.Contains("rejected your friend request"), "the answer to a second request");
+        }
+
+        [Fact]
+        public void ASeatTimerStoppedAndStartedAgainRunsItsFullTime()
+        {
+            EnterRoom();
+            SeatView seat = Find("Table/Seats_9/Seat5").GetComponent<SeatView>();
+            seat.TimerStart(10);
+            Run(5);
+            seat.TimerStop();
+            seat.TimerStart(10);
+            Run(6);
+            Assert.True(Find(Seat5 + "countDownImage").activeSelf);
+        }
+
+        [Fact]
+        public void ATimerViewStoppedAndStartedAgainRunsItsFullTime()
+        {
+            TimerView timer = new GameObject("Timer").AddComponent<TimerView>();
+            Engine.Step(0.1f);
+            timer.Start(10);
+            Run(5);
+            timer.Stop();
+            timer.Start(10);
+            Run(6);
+            Assert.True(timer.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void KeyAStartsNoTimerOnline()
+        {
+            EnterRoom();
+            Input.Press(KeyCode.A);
+            Run(1);
+            Input.Release(KeyCode.A);
+            Assert.Equal(1f, Find("Table/Seats_9/Seat3/countDownImage").GetComponent<Image>().fillAmount);
         }
 
         [Fact]

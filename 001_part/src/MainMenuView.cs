@@ -269,9 +269,7 @@ public class MainMenuView : MonoBehaviour {
     void Update()
     {
         if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.TizenPlayer){
-            // GetKey fires on every frame the key is held, so Open is called repeatedly while
-            // Escape is down.
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 OpenQuitDialog();
             }
@@ -290,8 +288,6 @@ public class MainMenuView : MonoBehaviour {
         Singleton<GameCore>.Instance.MainMenuOnLoadProfileSucceed += gotProfile;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailSucceed += onSignUpWithEmailSucceed;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailFailed += onSignUpWithEmailFailed;
-        // MainMenuOnPlayNowSucceed has no matching removal in OnDisable, so this subscription
-        // stays on the singleton.
         Singleton<GameCore>.Instance.MainMenuOnPlayNowSucceed += SwitchToRoom;
         Singleton<GameCore>.Instance.OnDisconnected += onDisconnected;
         Singleton<GameCore>.Instance.MainMenuOnProfileUpdateSucceed += onProfileUpdateSucceed;
@@ -318,6 +314,7 @@ public class MainMenuView : MonoBehaviour {
         Singleton<GameCore>.Instance.MainMenuOnLoadProfileSucceed -= gotProfile;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailSucceed -= onSignUpWithEmailSucceed;
         Singleton<GameCore>.Instance.MainMenuOnSignUpWithEmailFailed -= onSignUpWithEmailFailed;
+        Singleton<GameCore>.Instance.MainMenuOnPlayNowSucceed -= SwitchToRoom;
         Singleton<GameCore>.Instance.OnDisconnected -= onDisconnected;
 
         Singleton<GameCore>.Instance.MainMenuOnProfileUpdateSucceed -= onProfileUpdateSucceed;
@@ -362,7 +359,7 @@ public class MainMenuView : MonoBehaviour {
         // Only builds whose bundle id contains this package name open the store page; others do
         // nothing.
         if(Application.bundleIdentifier.IndexOf("com.alvivan.texaspoker") > -1){
-            Application.OpenURL("market://details?id=com.alvivan.texaspoker/");
+            Application.OpenURL("market://details?id=com.alvivan.texaspoker");
         }
     }
 
@@ -468,7 +465,10 @@ public class MainMenuView : MonoBehaviour {
 
     void onSignOut()
     {
-        // Sign out only quits the app; stored credentials are left as they are.
+        // Sign out forgets the email login, so the next start logs in as the guest, then quits.
+        Settings.Email = string.Empty;
+        Settings.Password = string.Empty;
+        Settings.LoginMethod = 0;
         Application.Quit();
     }
 

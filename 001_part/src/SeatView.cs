@@ -67,6 +67,7 @@ public class SeatView : MonoBehaviour
 
     private IEnumerator giftCoroutine;
     private IEnumerator actionCoroutine;
+    private IEnumerator timerCoroutine;
 
     private GameObject giftObj;
 
@@ -151,13 +152,13 @@ public class SeatView : MonoBehaviour
     {
         this.txtRemoteId.text = this.mRemoteId.ToString();
 
-        // Keys A and S start and stop a 10-second timer on every seat while playing.
-        if (Input.GetKeyDown(KeyCode.A))
+        // Offline, as a debugging aid, keys A and S start and stop a 10-second timer on every seat.
+        if (Singleton<GameCore>.Instance.OfflineMode && Input.GetKeyDown(KeyCode.A))
         {
             TimerStart(10);
         }
 
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Singleton<GameCore>.Instance.OfflineMode && Input.GetKeyDown(KeyCode.S))
         {
             TimerStop();
         }
@@ -249,9 +250,14 @@ public class SeatView : MonoBehaviour
 
     public void TimerStart(int secs)
     {
-        // Each call starts a new CountDown coroutine and does not stop the old one. TimerStop ends
-        // all of them through the shared isTween flag.
-        StartCoroutine(CountDown(secs));     
+        // The earlier countdown is stopped, so that it cannot end the new one through the shared
+        // isTween flag.
+        if (null != timerCoroutine)
+        {
+            StopCoroutine(timerCoroutine);
+        }
+        timerCoroutine = CountDown(secs);
+        StartCoroutine(timerCoroutine);
     }
 
     public void TimerStop()
