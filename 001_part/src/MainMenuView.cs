@@ -249,6 +249,7 @@ public class MainMenuView : MonoBehaviour {
         {
             Debug.Log(w.error);
         }
+        w.Dispose();
     }
 
     // Use this for initialization
