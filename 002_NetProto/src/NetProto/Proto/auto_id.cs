@@ -22,7 +22,7 @@ namespace NetProto.Proto
 		{
 			auto_id _tMsg = new auto_id();
 			
-			_tMsg.id = (Int32)reader.ReadInt32();
+			_tMsg.id = reader.ReadInt32();
 				
 			return _tMsg;
 		}

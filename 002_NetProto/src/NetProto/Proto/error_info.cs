@@ -29,9 +29,9 @@ namespace NetProto.Proto
 		{
 			error_info _tMsg = new error_info();
 			
-			_tMsg.code = (Int32)reader.ReadInt32();
+			_tMsg.code = reader.ReadInt32();
 			
-			_tMsg.msg = (String)reader.ReadUTFBytes();
+			_tMsg.msg = reader.ReadUTFBytes();
 				
 			return _tMsg;
 		}

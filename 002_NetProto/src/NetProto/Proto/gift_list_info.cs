@@ -26,7 +26,7 @@ namespace NetProto.Proto
 			gift_list_info result = new gift_list_info();
 			result.tid = reader.ReadUnsignedInt32();
 			ushort data_size = reader.ReadUnsignedInt16();
-			result.data = new gift_item_info[(int)data_size];
+			result.data = new gift_item_info[data_size];
 			for (int i = 0; i < data_size; i++) {
 				// Items are read back to back; a misread item shifts every item after it.
 				result.data[i] = gift_item_info.UnPack(reader);

@@ -41,13 +41,13 @@ namespace NetProto.Proto
 		{
 			gift_send_req_info _tMsg = new gift_send_req_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 			
-			_tMsg.gift_type = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.gift_type = reader.ReadUnsignedInt8();
 			
-			_tMsg.gift_id = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.gift_id = reader.ReadUnsignedInt8();
 			
-			_tMsg.to_seat = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.to_seat = reader.ReadUnsignedInt8();
 				
 			return _tMsg;
 		}

@@ -31,7 +31,7 @@ namespace NetProto.Proto
 			// The name is read before the table count, matching the order Pack writes.
 			result.name = reader.ReadUTFBytes();
 			ushort tables_size = reader.ReadUnsignedInt16();
-			result.tables = new uint[(int)tables_size];
+			result.tables = new uint[tables_size];
 			for (int i = 0; i < tables_size; i++) {
 				result.tables[i] = reader.ReadUnsignedInt32();
 			}

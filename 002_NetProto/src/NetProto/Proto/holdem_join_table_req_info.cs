@@ -41,13 +41,13 @@ namespace NetProto.Proto
 		{
 			holdem_join_table_req_info _tMsg = new holdem_join_table_req_info();
 			
-			_tMsg.tabletype = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.tabletype = reader.ReadUnsignedInt8();
 			
-			_tMsg.blind = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.blind = reader.ReadUnsignedInt32();
 			
-			_tMsg.buyin_min = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.buyin_min = reader.ReadUnsignedInt64();
 			
-			_tMsg.buyin_max = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.buyin_max = reader.ReadUnsignedInt64();
 				
 			return _tMsg;
 		}

@@ -28,7 +28,7 @@ namespace NetProto.Proto
 			holdem_lobby_categories_info result = new holdem_lobby_categories_info();
 			result.notice = reader.ReadUTFBytes();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new holdem_category[(int)list_size];
+			result.list = new holdem_category[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = holdem_category.UnPack(reader);
 			}

@@ -51,7 +51,7 @@ namespace NetProto.Proto
 			result.buyin_min = reader.ReadUnsignedInt64();
 			result.buyin_max = reader.ReadUnsignedInt64();
 			ushort players_size = reader.ReadUnsignedInt16();
-			result.players = new lobby_seat_info[(int)players_size];
+			result.players = new lobby_seat_info[players_size];
 			for (int i = 0; i < players_size; i++) {
 				result.players[i] = lobby_seat_info.UnPack(reader);
 			}

@@ -73,23 +73,23 @@ namespace NetProto.Proto
 		{
 			holdem_seat_action_info _tMsg = new holdem_seat_action_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 			
-			_tMsg.min = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.min = reader.ReadUnsignedInt64();
 			
-			_tMsg.max = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.max = reader.ReadUnsignedInt64();
 			
-			_tMsg.balance = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.balance = reader.ReadUnsignedInt64();
 			
-			_tMsg.fold = (Boolean)reader.ReadBoolean();
+			_tMsg.fold = reader.ReadBoolean();
 			
-			_tMsg.check = (Boolean)reader.ReadBoolean();
+			_tMsg.check = reader.ReadBoolean();
 			
-			_tMsg.bet = (Boolean)reader.ReadBoolean();
+			_tMsg.bet = reader.ReadBoolean();
 			
-			_tMsg.call = (Boolean)reader.ReadBoolean();
+			_tMsg.call = reader.ReadBoolean();
 			
-			_tMsg.raise = (Boolean)reader.ReadBoolean();
+			_tMsg.raise = reader.ReadBoolean();
 				
 			return _tMsg;
 		}

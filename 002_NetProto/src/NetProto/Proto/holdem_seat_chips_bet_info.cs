@@ -42,13 +42,13 @@ namespace NetProto.Proto
 		{
 			holdem_seat_chips_bet_info _tMsg = new holdem_seat_chips_bet_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 			
-			_tMsg.id = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.id = reader.ReadUnsignedInt8();
 			
-			_tMsg.chips = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.chips = reader.ReadUnsignedInt64();
 			
-			_tMsg.bet = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.bet = reader.ReadUnsignedInt64();
 				
 			return _tMsg;
 		}

@@ -53,17 +53,17 @@ namespace NetProto.Proto
 		{
 			holdem_seat_info _tMsg = new holdem_seat_info();
 			
-			_tMsg.sid = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.sid = reader.ReadUnsignedInt8();
 			
-			_tMsg.uid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.uid = reader.ReadUnsignedInt32();
 			
-			_tMsg.chips = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.chips = reader.ReadUnsignedInt64();
 			
-			_tMsg.bet = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.bet = reader.ReadUnsignedInt64();
 			
-			_tMsg.action = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.action = reader.ReadUnsignedInt8();
 			
-			_tMsg.name = (String)reader.ReadUTFBytes();
+			_tMsg.name = reader.ReadUTFBytes();
 				
 			return _tMsg;
 		}

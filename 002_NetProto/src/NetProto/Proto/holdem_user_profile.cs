@@ -97,31 +97,31 @@ namespace NetProto.Proto
 		{
 			holdem_user_profile _tMsg = new holdem_user_profile();
 			
-			_tMsg.nickname = (String)reader.ReadUTFBytes();
+			_tMsg.nickname = reader.ReadUTFBytes();
 			
-			_tMsg.status = (String)reader.ReadUTFBytes();
+			_tMsg.status = reader.ReadUTFBytes();
 			
-			_tMsg.uid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.uid = reader.ReadUnsignedInt32();
 			
-			_tMsg.exp = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.exp = reader.ReadUnsignedInt32();
 			
-			_tMsg.level = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.level = reader.ReadUnsignedInt8();
 			
-			_tMsg.chips = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.chips = reader.ReadUnsignedInt64();
 			
-			_tMsg.golds = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.golds = reader.ReadUnsignedInt32();
 			
-			_tMsg.country = (String)reader.ReadUTFBytes();
+			_tMsg.country = reader.ReadUTFBytes();
 			
-			_tMsg.team = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.team = reader.ReadUnsignedInt32();
 			
-			_tMsg.vip = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.vip = reader.ReadUnsignedInt8();
 			
-			_tMsg.online_time = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.online_time = reader.ReadUnsignedInt64();
 			
-			_tMsg.country_offset = (SByte)reader.ReadInt8();
+			_tMsg.country_offset = reader.ReadInt8();
 			
-			_tMsg.team_offset = (Int32)reader.ReadInt32();
+			_tMsg.team_offset = reader.ReadInt32();
 				
 			return _tMsg;
 		}

@@ -25,7 +25,7 @@ namespace NetProto.Proto
 			inbox_list_detail_info result = new inbox_list_detail_info();
 			result.uid = reader.ReadUnsignedInt32();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new inbox_list_detail_item[(int)list_size];
+			result.list = new inbox_list_detail_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = inbox_list_detail_item.UnPack(reader);
 			}

@@ -25,7 +25,7 @@ namespace NetProto.Proto
 			inbox_list_info result = new inbox_list_info();
 			result.uid = reader.ReadUnsignedInt32();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new inbox_list_item[(int)list_size];
+			result.list = new inbox_list_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = inbox_list_item.UnPack(reader);
 			}

@@ -22,7 +22,7 @@ namespace NetProto.Proto
 		{
 			json_data _tMsg = new json_data();
 			
-			_tMsg.data = (String)reader.ReadUTFBytes();
+			_tMsg.data = reader.ReadUTFBytes();
 				
 			return _tMsg;
 		}

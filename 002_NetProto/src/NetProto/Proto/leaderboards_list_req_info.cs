@@ -35,11 +35,11 @@ namespace NetProto.Proto
 		{
 			leaderboards_list_req_info _tMsg = new leaderboards_list_req_info();
 			
-			_tMsg.type = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.type = reader.ReadUnsignedInt8();
 			
-			_tMsg.offset = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.offset = reader.ReadUnsignedInt8();
 			
-			_tMsg.limit = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.limit = reader.ReadUnsignedInt8();
 				
 			return _tMsg;
 		}

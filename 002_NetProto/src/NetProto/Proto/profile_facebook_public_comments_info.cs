@@ -25,7 +25,7 @@ namespace NetProto.Proto
 			profile_facebook_public_comments_info result = new profile_facebook_public_comments_info();
 			result.uid = reader.ReadUnsignedInt32();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new profile_facebook_comment_item[(int)list_size];
+			result.list = new profile_facebook_comment_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				// Comments are variable length, so each one must be read fully before the next.
 				result.list[i] = profile_facebook_comment_item.UnPack(reader);

@@ -26,7 +26,7 @@ namespace NetProto.Proto
 			profile_honor_info result = new profile_honor_info();
 			result.uid = reader.ReadUnsignedInt32();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new honor_item[(int)list_size];
+			result.list = new honor_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				// Each entry holds four variable-length strings, so entries are read strictly in
 				// order.

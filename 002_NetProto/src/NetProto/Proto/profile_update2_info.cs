@@ -34,11 +34,11 @@ namespace NetProto.Proto
 		{
 			profile_update2_info _tMsg = new profile_update2_info();
 			
-			_tMsg.nickname = (String)reader.ReadUTFBytes();
+			_tMsg.nickname = reader.ReadUTFBytes();
 			
-			_tMsg.status = (String)reader.ReadUTFBytes();
+			_tMsg.status = reader.ReadUTFBytes();
 			
-			_tMsg.country = (String)reader.ReadUTFBytes();
+			_tMsg.country = reader.ReadUTFBytes();
 				
 			return _tMsg;
 		}

@@ -29,9 +29,9 @@ namespace NetProto.Proto
 		{
 			profile_update_info _tMsg = new profile_update_info();
 			
-			_tMsg.nickname = (String)reader.ReadUTFBytes();
+			_tMsg.nickname = reader.ReadUTFBytes();
 			
-			_tMsg.status = (String)reader.ReadUTFBytes();
+			_tMsg.status = reader.ReadUTFBytes();
 				
 			return _tMsg;
 		}

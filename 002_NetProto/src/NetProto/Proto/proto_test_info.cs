@@ -115,7 +115,7 @@ namespace NetProto.Proto
 			// Must stay paired with WriteBytes in Pack.
 			result.array_of_bytes = reader.ReadBytes();
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new proto_test_info_item[(int)list_size];
+			result.list = new proto_test_info_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = proto_test_info_item.UnPack(reader);
 			}

@@ -22,7 +22,7 @@ namespace NetProto.Proto
 		{
 			robot_action_info _tMsg = new robot_action_info();
 			
-			_tMsg.cmd = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.cmd = reader.ReadUnsignedInt8();
 				
 			return _tMsg;
 		}

@@ -29,9 +29,9 @@ namespace NetProto.Proto
 		{
 			seed_info _tMsg = new seed_info();
 			
-			_tMsg.client_send_seed = (Int32)reader.ReadInt32();
+			_tMsg.client_send_seed = reader.ReadInt32();
 			
-			_tMsg.client_receive_seed = (Int32)reader.ReadInt32();
+			_tMsg.client_receive_seed = reader.ReadInt32();
 				
 			return _tMsg;
 		}

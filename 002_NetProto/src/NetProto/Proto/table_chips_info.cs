@@ -29,9 +29,9 @@ namespace NetProto.Proto
 		{
 			table_chips_info _tMsg = new table_chips_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 			
-			_tMsg.chips = (UInt64)reader.ReadUnsignedInt64();
+			_tMsg.chips = reader.ReadUnsignedInt64();
 				
 			return _tMsg;
 		}

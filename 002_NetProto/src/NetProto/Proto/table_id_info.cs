@@ -22,7 +22,7 @@ namespace NetProto.Proto
 		{
 			table_id_info _tMsg = new table_id_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 				
 			return _tMsg;
 		}

@@ -28,9 +28,9 @@ namespace NetProto.Proto
 		{
 			table_seat_id_info _tMsg = new table_seat_id_info();
 			
-			_tMsg.tid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.tid = reader.ReadUnsignedInt32();
 			
-			_tMsg.sid = (Byte)reader.ReadUnsignedInt8();
+			_tMsg.sid = reader.ReadUnsignedInt8();
 				
 			return _tMsg;
 		}

@@ -35,7 +35,7 @@ namespace NetProto.Proto
 			result.is_visitor = reader.ReadBoolean();
 			ushort idle_seats_size = reader.ReadUnsignedInt16();
 			// A zero count gives an empty array, not null.
-			result.idle_seats = new byte[(int)idle_seats_size];
+			result.idle_seats = new byte[idle_seats_size];
 			for (int i = 0; i < idle_seats_size; i++) {
 				result.idle_seats[i] = reader.ReadByte();
 			}

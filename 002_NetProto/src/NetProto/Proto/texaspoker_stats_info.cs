@@ -73,7 +73,7 @@ namespace NetProto.Proto
 			result.best_hand_type = reader.ReadUnsignedInt8();
 			// The card count must be read before the fields after the list can be located.
 			ushort best_hand_cards_size = reader.ReadUnsignedInt16();
-			result.best_hand_cards = new byte[(int)best_hand_cards_size];
+			result.best_hand_cards = new byte[best_hand_cards_size];
 			for (int i = 0; i < best_hand_cards_size; i++) {
 				result.best_hand_cards[i] = reader.ReadByte();
 			}

@@ -32,7 +32,7 @@ namespace NetProto.Proto
 			result.week = reader.ReadUnsignedInt8();
 			// The count must be read after year and week.
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new holdem_weekly_tournament_list_by_country_item[(int)list_size];
+			result.list = new holdem_weekly_tournament_list_by_country_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = holdem_weekly_tournament_list_by_country_item.UnPack(reader);
 			}

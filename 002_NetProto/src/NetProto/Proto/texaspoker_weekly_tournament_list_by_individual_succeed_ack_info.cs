@@ -39,7 +39,7 @@ namespace NetProto.Proto
 			result.week = reader.ReadUnsignedInt8();
 			// The item count follows the 3-byte header.
 			ushort list_size = reader.ReadUnsignedInt16();
-			result.list = new holdem_weekly_tournament_list_by_individual_item[(int)list_size];
+			result.list = new holdem_weekly_tournament_list_by_individual_item[list_size];
 			for (int i = 0; i < list_size; i++) {
 				result.list[i] = holdem_weekly_tournament_list_by_individual_item.UnPack(reader);
 			}

@@ -23,7 +23,7 @@ namespace NetProto.Proto
 		{
 			user_id _tMsg = new user_id();
 			
-			_tMsg.uid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.uid = reader.ReadUnsignedInt32();
 				
 			return _tMsg;
 		}

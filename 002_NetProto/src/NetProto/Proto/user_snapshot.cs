@@ -29,9 +29,9 @@ namespace NetProto.Proto
 		{
 			user_snapshot _tMsg = new user_snapshot();
 			
-			_tMsg.uuid = (String)reader.ReadUTFBytes();
+			_tMsg.uuid = reader.ReadUTFBytes();
 			
-			_tMsg.uid = (UInt32)reader.ReadUnsignedInt32();
+			_tMsg.uid = reader.ReadUnsignedInt32();
 				
 			return _tMsg;
 		}

@@ -387,7 +387,7 @@ namespace Solvirex.Dalrarix.Networking
                 if(MainMenuOnDailyLottery!=null)
                 {
                     NetProto.Proto.daily_lottery_info info = (NetProto.Proto.daily_lottery_info)obj;
-                    MainMenuOnDailyLottery(info.chips, (int)info.next_hours);
+                    MainMenuOnDailyLottery(info.chips, info.next_hours);
                 }
                 else Error("MainMenuOnDailyLottery == null");
             };
@@ -417,7 +417,7 @@ namespace Solvirex.Dalrarix.Networking
                 if(MainMenuOnInboxUnreadCount!=null)
                 {
                     NetProto.Proto.auto_id info = (NetProto.Proto.auto_id)obj;
-                    MainMenuOnInboxUnreadCount((int)info.id);
+                    MainMenuOnInboxUnreadCount(info.id);
                 }
                 else Error("MainMenuOnInboxUnreadCount");
             };

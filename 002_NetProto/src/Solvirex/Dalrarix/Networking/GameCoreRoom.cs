@@ -87,7 +87,7 @@ namespace Solvirex.Dalrarix.Networking
             }
             else
             {
-                net.RoomBetReq(tid, (ulong)amount);
+                net.RoomBetReq(tid, amount);
             }
         }
         public void RoomAllIn(uint tid)
@@ -132,7 +132,7 @@ namespace Solvirex.Dalrarix.Networking
             }
             else
             {
-                net.RoomBuyInReq(tid, (ulong)amount);
+                net.RoomBuyInReq(tid, amount);
             }
         }
         public void RoomSitDown(uint tid, int sid)
@@ -289,7 +289,7 @@ namespace Solvirex.Dalrarix.Networking
             gotSitdownSucceedAction = (object obj) =>
             {
                 NetProto.Proto.table_seat_id_info info = (NetProto.Proto.table_seat_id_info)obj;
-                if (RoomOnSitDown != null) RoomOnSitDown(info.tid, (int)info.sid);
+                if (RoomOnSitDown != null) RoomOnSitDown(info.tid, info.sid);
                 else Error("RoomOnSitDown");
             };
             gotProfileLikeSucceedAction = (object obj) =>
@@ -368,7 +368,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnTableActiveSeat!=null) RoomOnTableActiveSeat(info.tid, (int)info.sid);
+                    if(RoomOnTableActiveSeat!=null) RoomOnTableActiveSeat(info.tid, info.sid);
                     else Error("RoomOnTableActiveSeat");
                     return info;
                 };
@@ -406,7 +406,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatCheck!=null) RoomOnSeatCheck(info.tid, (int)info.sid);
+                    if(RoomOnSeatCheck!=null) RoomOnSeatCheck(info.tid, info.sid);
                     else Error("RoomOnSeatCheck");
                     return info;
                 };
@@ -439,7 +439,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatFold!=null) RoomOnSeatFold(info.tid, (int)info.sid);
+                    if(RoomOnSeatFold!=null) RoomOnSeatFold(info.tid, info.sid);
                     else Error("RoomOnSeatFold");
                     return info;
                 };
@@ -462,7 +462,7 @@ namespace Solvirex.Dalrarix.Networking
                         pinfo.mainpot = info.mainpot;
                         RoomOnDeckFlopWithCards(pinfo);
                         // active seat
-                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, (int)info.active_seat_id);
+                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, info.active_seat_id);
                         else Error("RoomOnTableActiveSeat");
                     }
                     else Error("RoomOnDeckFlopWithCards");
@@ -485,7 +485,7 @@ namespace Solvirex.Dalrarix.Networking
                         pinfo.mainpot = info.mainpot;
                         RoomOnDeckTurnWithCard(pinfo);
                         // active seat
-                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, (int)info.active_seat_id);
+                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, info.active_seat_id);
                         else Error("RoomOnTableActiveSeat");
                     }
                     else Error("RoomOnDeckTurnWithCard");
@@ -508,7 +508,7 @@ namespace Solvirex.Dalrarix.Networking
                         pinfo.mainpot = info.mainpot;
                         RoomOnDeckRiverWithCard(pinfo);
                         // active seat
-                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, (int)info.active_seat_id);
+                        if (RoomOnTableActiveSeat != null) RoomOnTableActiveSeat(info.tid, info.active_seat_id);
                         else Error("RoomOnTableActiveSeat");
                     }
                     else Error("RoomOnDeckTurnWithCard");
@@ -522,7 +522,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.holdem_preflop_info info = NetProto.Proto.holdem_preflop_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatPreflopWithCards!=null) RoomOnSeatPreflopWithCards(info.tid, (int)info.card1, (int)info.card2);
+                    if(RoomOnSeatPreflopWithCards!=null) RoomOnSeatPreflopWithCards(info.tid, info.card1, info.card2);
                     else Error("RoomOnSeatPreflopWithCards");
                     return info;
                 };
@@ -534,7 +534,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatPreflopWithoutCards!=null) RoomOnSeatPreflopWithoutCards(info.tid,(int)info.sid);
+                    if(RoomOnSeatPreflopWithoutCards!=null) RoomOnSeatPreflopWithoutCards(info.tid, info.sid);
                     else Error("RoomOnSeatPreflopWithoutCards");
                     return info;
                 };
@@ -573,7 +573,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.holdem_seat_cards_info info = NetProto.Proto.holdem_seat_cards_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatShowHand!=null)RoomOnSeatShowHand(info.tid, (int)info.sid, (int)info.card1, (int)info.card2);
+                    if(RoomOnSeatShowHand!=null)RoomOnSeatShowHand(info.tid, info.sid, info.card1, info.card2);
                     else Error("RoomOnSeatShowHand");
                     return info;
                 };
@@ -671,7 +671,7 @@ namespace Solvirex.Dalrarix.Networking
                             cardstring += Proto.CardShortName(info.cards[i]) + " ";
                         }
                         RoomOnWinner(pinfo);
-                        RoomOnHandHistoryNewItem(info.tid, (int)info.sid, cardstring, pinfo.chips);
+                        RoomOnHandHistoryNewItem(info.tid, info.sid, cardstring, pinfo.chips);
                     }
                     else Error("RoomOnWinner");
                     return info;
@@ -775,7 +775,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatLeave!=null) RoomOnSeatLeave(info.tid, (int)info.sid);
+                    if(RoomOnSeatLeave!=null) RoomOnSeatLeave(info.tid, info.sid);
                     else Error("RoomOnSeatLeave");
                     return info;
                 };
@@ -811,7 +811,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.chips_send_succeed_info info = NetProto.Proto.chips_send_succeed_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if(RoomOnSeatSendChips!=null) RoomOnSeatSendChips(info.tid, (int)info.from_seat, (int)info.to_seat, info.chips);
+                    if(RoomOnSeatSendChips!=null) RoomOnSeatSendChips(info.tid, info.from_seat, info.to_seat, info.chips);
                     else Error("RoomOnSeatSendChips");
                     return info;
                 };
@@ -849,7 +849,7 @@ namespace Solvirex.Dalrarix.Networking
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.text_chat_ack_info info = NetProto.Proto.text_chat_ack_info.UnPack(bytearray);
                     bytearray.Dispose();
-                    if (RoomOnSeatTextChat != null) RoomOnSeatTextChat(info.tid, (int)info.channel_id, (int)info.seat_id, info.text);
+                    if (RoomOnSeatTextChat != null) RoomOnSeatTextChat(info.tid, info.channel_id, info.seat_id, info.text);
                     else Error("RoomOnSeatTextChat");
                     return info;
                 };
