@@ -371,7 +371,7 @@ public class RoomView : MonoBehaviour
 			tv.ShowHandWithSeat(info.HumanSeatId,info.Card1, info.Card2);
 		}
 
-        tv.SetActiveSeat(info.CurrenSeatId);
+        tv.SetActiveSeat(info.CurrentSeatId);
         tv.SyncDone();
 	}
 

@@ -82,7 +82,7 @@ namespace Solvirex.Dalrarix.Networking
             {
                 LoadingOnLoginSucceed();
                 // daily lottery request, by the way
-                mainemnuDailyLotteryReq();
+                mainmenuDailyLotteryReq();
             }
             else TODO("LoadingOnLoginSucceed");
         }

@@ -82,16 +82,16 @@ namespace Solvirex.Dalrarix.Networking
                         for (int i = 0; i < info.list.Length; ++i)
                         {
                             NetProto.Proto.holdem_category category = info.list[i];
-                            Proto.LobbyCategory category2;
-                            category2 = new Proto.LobbyCategory();
-                            category2.cid = category.cid;
-                            category2.name = category.name;
+                            Proto.LobbyCategory pcategory;
+                            pcategory = new Proto.LobbyCategory();
+                            pcategory.cid = category.cid;
+                            pcategory.name = category.name;
                             if (category.tables.Length > 0)
                             {
-                                category2.tables = new uint[category.tables.Length];
-                                category2.tables = category.tables;
+                                pcategory.tables = new uint[category.tables.Length];
+                                pcategory.tables = category.tables;
                             }
-                            Categories[i] = category2;
+                            Categories[i] = pcategory;
                         }
                         pinfo.Categories = Categories;
                         LobbyOnCategoriesSucceed(pinfo);

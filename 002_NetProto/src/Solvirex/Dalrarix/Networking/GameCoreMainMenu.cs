@@ -15,7 +15,7 @@ namespace Solvirex.Dalrarix.Networking
         // get online friends of my
         System.Action<object> gotHoldemOnlineFriendsAction;
         // online featured Players/Celebrities
-        System.Action<object> gotHoldemOnlineFeaturedPlayerssAction;
+        System.Action<object> gotHoldemOnlineFeaturedPlayersAction;
         // inbox - unread count
         System.Action<object> gotInboxUnreadCountAction;
         // profile - got action
@@ -168,7 +168,7 @@ namespace Solvirex.Dalrarix.Networking
             }
             else net.MainMenuLoadProfileReq(Settings.Uid, gotProfileAction);
         }
-        void mainemnuDailyLotteryReq()
+        void mainmenuDailyLotteryReq()
         {
             if(OfflineMode)
             {
@@ -193,7 +193,7 @@ namespace Solvirex.Dalrarix.Networking
         public void MainMenuHoldemOnlineFeaturedPlayersReq()
         {
             if (OfflineMode) TODO("OFFLINE MainMenuHoldemOnlineFeaturedPlayersReq");
-            else net.MainMenuOnlineFeaturedPlayersReq(gotHoldemOnlineFeaturedPlayerssAction);
+            else net.MainMenuOnlineFeaturedPlayersReq(gotHoldemOnlineFeaturedPlayersAction);
         }
         public void MainMenuInboxUnreadCountReq()
         {
@@ -402,7 +402,7 @@ namespace Solvirex.Dalrarix.Networking
                 else Error("MainMenuOnOnlineFriends");
             };
 
-            gotHoldemOnlineFeaturedPlayerssAction = (object obj) =>
+            gotHoldemOnlineFeaturedPlayersAction = (object obj) =>
             {
                 if (MainMenuOnOnlineFeaturedPlayers != null)
                 {

@@ -123,7 +123,7 @@ namespace Solvirex.Dalrarix.Networking
             }
             else
             {
-                net.ProfileFriendReqeustAcceptReq(uid);
+                net.ProfileFriendRequestAcceptReq(uid);
             }
         }
         public void ProfileFriendRequestReject(uint uid)

@@ -303,14 +303,14 @@ namespace Solvirex.Dalrarix.Networking
                 NetProto.Proto.table_profile_info info = (NetProto.Proto.table_profile_info)obj;
                 if (RoomOnSeatInfoGotProfile != null)
                 {
-                    Proto.SeatInfoUserProfileInfo infoX;
-                    infoX = new Proto.SeatInfoUserProfileInfo();
-                    infoX.tid = info.tid;
-                    infoX.uid = info.uid;
-                    infoX.name = info.name;
-                    infoX.like = info.like;
-                    infoX.country = Locale.StringToCountryCodeAlpha3(info.country);
-                    RoomOnSeatInfoGotProfile(infoX);
+                    Proto.SeatInfoUserProfileInfo pinfo;
+                    pinfo = new Proto.SeatInfoUserProfileInfo();
+                    pinfo.tid = info.tid;
+                    pinfo.uid = info.uid;
+                    pinfo.name = info.name;
+                    pinfo.like = info.like;
+                    pinfo.country = Locale.StringToCountryCodeAlpha3(info.country);
+                    RoomOnSeatInfoGotProfile(pinfo);
                 }
                 else Error("RoomOnSeatInfoGotProfile");
             };
@@ -339,7 +339,7 @@ namespace Solvirex.Dalrarix.Networking
                         pinfo.Pot = info.pot;
                         pinfo.Call = info.call;
                         pinfo.DealerSeatId = info.dealer_id;
-                        pinfo.CurrenSeatId = info.current_seat_id;
+                        pinfo.CurrentSeatId = info.current_seat_id;
                         pinfo.Seats = new Proto.SeatInfo[info.seats.Length];
                         for (int i = 0; i < info.seats.Length; ++i)
                         {
@@ -434,7 +434,7 @@ namespace Solvirex.Dalrarix.Networking
                 NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_call_with_seat_ack, holdemCallWithSeatAck);
             }
             {
-                NetProto.Dispatcher.MsgHandler holdemCallFoldWithSeatAck = (byte[] data) =>
+                NetProto.Dispatcher.MsgHandler holdemFoldWithSeatAck = (byte[] data) =>
                 {
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
@@ -443,7 +443,7 @@ namespace Solvirex.Dalrarix.Networking
                     else Error("RoomOnSeatFold");
                     return info;
                 };
-                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_fold_with_seat_ack, holdemCallFoldWithSeatAck);
+                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_fold_with_seat_ack, holdemFoldWithSeatAck);
             }
             {
                 NetProto.Dispatcher.MsgHandler holdemFlopAck = (byte[] data) =>
@@ -517,7 +517,7 @@ namespace Solvirex.Dalrarix.Networking
                 NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_river_ack, holdemRiverAck);
             }
             {
-                NetProto.Dispatcher.MsgHandler holdemPreflopWihtCardsAck = (byte[] data) =>
+                NetProto.Dispatcher.MsgHandler holdemPreflopWithCardsAck = (byte[] data) =>
                 {
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.holdem_preflop_info info = NetProto.Proto.holdem_preflop_info.UnPack(bytearray);
@@ -526,10 +526,10 @@ namespace Solvirex.Dalrarix.Networking
                     else Error("RoomOnSeatPreflopWithCards");
                     return info;
                 };
-                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_preflop_with_cards_ack, holdemPreflopWihtCardsAck);
+                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_preflop_with_cards_ack, holdemPreflopWithCardsAck);
             }
             {
-                NetProto.Dispatcher.MsgHandler holdemPreflopWihtoutCardsAck = (byte[] data) =>
+                NetProto.Dispatcher.MsgHandler holdemPreflopWithoutCardsAck = (byte[] data) =>
                 {
                     NetProto.Proto.ByteArray bytearray = new NetProto.Proto.ByteArray(data);
                     NetProto.Proto.table_seat_id_info info = NetProto.Proto.table_seat_id_info.UnPack(bytearray);
@@ -538,7 +538,7 @@ namespace Solvirex.Dalrarix.Networking
                     else Error("RoomOnSeatPreflopWithoutCards");
                     return info;
                 };
-                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_preflop_without_cards_ack, holdemPreflopWihtoutCardsAck);
+                NetProto.Singleton<NetProto.NetCore>.Instance.RegisterHandler(NetProto.Api.ENetMsgId.holdem_preflop_without_cards_ack, holdemPreflopWithoutCardsAck);
             }
             {
                 NetProto.Dispatcher.MsgHandler holdemHandStartAck = (byte[] data) =>

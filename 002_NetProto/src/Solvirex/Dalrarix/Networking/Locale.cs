@@ -147,10 +147,10 @@ namespace Solvirex.Dalrarix.Networking
 		/// Country.Code back into a key for CountryNames. A null, empty or unknown name, "usa" among
 		/// them, is no particular country: NNN.
 		/// </summary>
-		public static CountryCodeAlpha3 StringToCountryCodeAlpha3(string cw)
+		public static CountryCodeAlpha3 StringToCountryCodeAlpha3(string name)
 		{
 			CountryCodeAlpha3 code;
-			if (Enum.TryParse(cw, out code) && Enum.IsDefined(typeof(CountryCodeAlpha3), code)) return code;
+			if (Enum.TryParse(name, out code) && Enum.IsDefined(typeof(CountryCodeAlpha3), code)) return code;
 			return CountryCodeAlpha3.NNN;
 		}
 	}

@@ -575,7 +575,7 @@ namespace Solvirex.Dalrarix.Networking
 			NetCore.Instance.Send(ENetMsgId.profile_add_friend_req, data);
 		}
 
-		public void ProfileFriendReqeustAcceptReq(uint uid)
+		public void ProfileFriendRequestAcceptReq(uint uid)
 		{
 			NetProto.Proto.user_id data = new user_id();
 			data.uid = uid;

@@ -217,7 +217,7 @@ namespace Solvirex.Dalrarix.Networking
 			public ulong Pot;
 			public ulong Call;
 			public int DealerSeatId;
-			public int CurrenSeatId;
+			public int CurrentSeatId;
 			public SeatInfo[] Seats;
 			public int[] CommunityCards;
 			public int Card1;
