@@ -155,9 +155,8 @@ public class LeaderboardsItem : MonoBehaviour
         yield return www;
         if (www.isDone)
         {
-            Texture2D texture2D = www.texture;
-            Sprite tempSp = Sprite.Create(texture2D, new Rect(0, 0, texture2D.width, texture2D.height), new Vector2(0, 0));
-            player.sprite = tempSp;
+            Texture2D texture = www.texture;
+            player.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
         }
         else
         {

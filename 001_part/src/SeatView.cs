@@ -513,7 +513,7 @@ public class SeatView : MonoBehaviour
         this.isTween = true;
         // The tween runs on its own. The loop only samples progress each frame, so a stopped timer
         // leaves the tween running on a dead local.
-        DOTween.To(() => progress, (x) => progress = x, 0, (float)cownDownTime);
+        DOTween.To(() => progress, (x) => progress = x, 0, cownDownTime);
 
         while (countDownImage.fillAmount > 0 && isTween)
         {

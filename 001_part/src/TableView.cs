@@ -236,12 +236,12 @@ public class TableView : MonoBehaviour
             var targetPos = new Vector2(targetObjRect.localPosition.x - 100,targetObjRect.localPosition.y + 20);
             // DOTween only changes the posX/posY locals. The loop below copies them to the stack
             // each frame and stops once the stack is within 0.1 units of the target.
-            DG.Tweening.DOTween.To(() => { return posX; }, x => posX = x, targetPos.x, aniTime);
-            DG.Tweening.DOTween.To(() => { return posY; }, x => posY = x, targetPos.y, aniTime);
-            var newPos = (Vector2)new Vector3(posX, posY);
+            DOTween.To(() => posX, x => posX = x, targetPos.x, aniTime);
+            DOTween.To(() => posY, x => posY = x, targetPos.y, aniTime);
+            var newPos = new Vector2(posX, posY);
             while (Vector2.Distance(targetPos, newPos) > 0.1)
             {
-                newPos = (Vector2)new Vector3(posX, posY);
+                newPos = new Vector2(posX, posY);
                 newChips.GetComponent<RectTransform>().anchoredPosition = newPos;
                 yield return 0;
             }
@@ -361,7 +361,7 @@ public class TableView : MonoBehaviour
         float posX = obj.transform.localPosition.x;
         float posY = obj.transform.localPosition.y;
         var targetPos = (Vector2)btnScreenShot.transform.localPosition;
-        DG.Tweening.DOTween.To(() => { return scale; }, x => scale = x, 0.6f, 0.3f);
+        DOTween.To(() => scale, x => scale = x, 0.6f, 0.3f);
         float currentTime = Time.time;
         while (Time.time < currentTime + 0.3f)
         {
@@ -373,9 +373,9 @@ public class TableView : MonoBehaviour
         {
             yield return 0;
         }
-        DG.Tweening.DOTween.To(() => { return scale; }, x => scale = x, 0.05f, 0.5f);
-        DG.Tweening.DOTween.To(() => { return posX; }, x => posX = x, targetPos.x, 0.5f);
-        DG.Tweening.DOTween.To(() => { return posY; }, x => posY = x, targetPos.y, 0.5f);
+        DOTween.To(() => scale, x => scale = x, 0.05f, 0.5f);
+        DOTween.To(() => posX, x => posX = x, targetPos.x, 0.5f);
+        DOTween.To(() => posY, x => posY = x, targetPos.y, 0.5f);
         currentTime = Time.time;
         while (Time.time < currentTime + 0.5f)
         {
@@ -1105,12 +1105,12 @@ public class TableView : MonoBehaviour
         float posY = newChip.GetComponent<RectTransform>().position.y;
         float aniTime = 1.5f;
         var targetPos = new Vector2(toSeat.btnGift.GetComponent<RectTransform>().position.x, toSeat.btnGift.GetComponent<RectTransform>().position.y);
-        DG.Tweening.DOTween.To(() => { return posX; }, x => posX = x, targetPos.x, aniTime);
-        DG.Tweening.DOTween.To(() => { return posY; }, x => posY = x, targetPos.y, aniTime);
-        var newPos = (Vector2)new Vector3(posX, posY);
+        DOTween.To(() => posX, x => posX = x, targetPos.x, aniTime);
+        DOTween.To(() => posY, x => posY = x, targetPos.y, aniTime);
+        var newPos = new Vector2(posX, posY);
         while (Vector2.Distance(targetPos, newPos) > 0.1)
         {
-            newPos = (Vector2)new Vector3(posX, posY);
+            newPos = new Vector2(posX, posY);
             newChip.GetComponent<RectTransform>().position = newPos;
             yield return 0;
         }
@@ -1133,12 +1133,12 @@ public class TableView : MonoBehaviour
         float posY = newGift.GetComponent<RectTransform>().position.y;
         float aniTime = 1.5f;
         var targetPos = new Vector2(toSeat.btnGift.GetComponent<RectTransform>().position.x,toSeat.btnGift.GetComponent<RectTransform>().position.y);
-        DG.Tweening.DOTween.To(() => { return posX; }, x => posX = x, targetPos.x, aniTime);
-        DG.Tweening.DOTween.To(() => { return posY; }, x => posY = x, targetPos.y, aniTime );
-        var newPos = (Vector2)new Vector3(posX,posY);
+        DOTween.To(() => posX, x => posX = x, targetPos.x, aniTime);
+        DOTween.To(() => posY, x => posY = x, targetPos.y, aniTime );
+        var newPos = new Vector2(posX,posY);
         while (Vector2.Distance(targetPos, newPos) > 0.1)
         {
-            newPos = (Vector2)new Vector3(posX, posY);
+            newPos = new Vector2(posX, posY);
             newGift.GetComponent<RectTransform>().position = newPos;
             yield return 0;
         }

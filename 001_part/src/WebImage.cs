@@ -34,7 +34,7 @@ public class WebImage : MonoBehaviour {
             Debug.LogWarningFormat("WebImage {0}: {1}", url, www.error);
             yield break;
         }
-        Texture2D texture2D = www.texture;
-        image.sprite = Sprite.Create(texture2D, new Rect(0, 0, texture2D.width, texture2D.height), new Vector2(0, 0));
+        Texture2D texture = www.texture;
+        image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
     }
 }
