@@ -215,11 +215,11 @@ public class MainMenuView : MonoBehaviour {
         }
         else
         {
-            var r = new ProfileUpdateReqInfo();
-            r.nickname = name;
-            r.status = status;
-            r.country = country;
-            Singleton<GameCore>.Instance.MainMenuProfileUpdate(r);
+            var req = new ProfileUpdateReqInfo();
+            req.nickname = name;
+            req.status = status;
+            req.country = country;
+            Singleton<GameCore>.Instance.MainMenuProfileUpdate(req);
 
         }
     }

@@ -413,14 +413,14 @@ public class RoomView : MonoBehaviour
 		TableById(info.tid).FlopWithCards(info.card1, info.card2, info.card3 , info.mainpot);
 	}
 
-	void onRiverWithCard(RiverInfo obj)
+	void onRiverWithCard(RiverInfo info)
 	{
-       TableById(obj.tid).RiverWithCard(obj.card, obj.mainpot);
+       TableById(info.tid).RiverWithCard(info.card, info.mainpot);
 	}
 
-	void onTurnWithCard(TurnInfo obj)
+	void onTurnWithCard(TurnInfo info)
 	{
-        TableById(obj.tid).TurnWithCard(obj.card, obj.mainpot);
+        TableById(info.tid).TurnWithCard(info.card, info.mainpot);
 	}
 
 	void onActiveSeat(uint tid, int sid)

@@ -121,11 +121,11 @@ public class SeatView : MonoBehaviour
         
         this.imgAvatar = this.transform.Find("Playing Layer/Avatar Image").GetComponent<WebImage>();
 
-        EventTrigger t = imgAvatar.transform.GetComponent<EventTrigger>();
+        EventTrigger trigger = imgAvatar.transform.GetComponent<EventTrigger>();
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerClick;
         entry.callback.AddListener(this.OnAvatarImageClicked);
-        t.triggers.Add(entry);
+        trigger.triggers.Add(entry);
 
         this.chatBubble = this.transform.Find("Chat Bubble").GetComponent<ChatBubbleView>();
         this.chatBubble.Close();
@@ -418,16 +418,12 @@ public class SeatView : MonoBehaviour
         
     }
 
-    /// <summary>
-    /// Parameter order differs between methods. DidCall takes (bet, chips); DidBet and DidRaise
-    /// take the bet first and the chip total second.
-    /// </summary>
-    public void DidCall(ulong b, ulong c)
+    public void DidCall(ulong bet, ulong chips)
     {
         TimerStop();
         ShowAction("Call", timeout_for_label_action);
-        LoadBet(b);
-        txtChips.text = c.ToString();
+        LoadBet(bet);
+        txtChips.text = chips.ToString();
     }
 
     public void DidFold()
@@ -436,27 +432,27 @@ public class SeatView : MonoBehaviour
         ShowAction("Fold", timeout_for_label_action);
     }
 
-    public void DidBet(ulong c, ulong b)
+    public void DidBet(ulong bet, ulong chips)
     {
         TimerStop();
         ShowAction("Bet", timeout_for_label_action);
-        LoadBet(c);
-        txtChips.text = b.ToString();
+        LoadBet(bet);
+        txtChips.text = chips.ToString();
     }
 
-    public void DidRaise(ulong c, ulong b)
+    public void DidRaise(ulong bet, ulong chips)
     {
         TimerStop();
         ShowAction("Raise", timeout_for_label_action);
-        LoadBet(c);
-        txtChips.text = b.ToString();
+        LoadBet(bet);
+        txtChips.text = chips.ToString();
     }
 
-    public void DidAllIn(ulong b)
+    public void DidAllIn(ulong bet)
     {
         TimerStop();
         ShowAction("All-In", timeout_for_label_action);
-        LoadBet(b);
+        LoadBet(bet);
         txtChips.text = "0";
     }
 
@@ -596,8 +592,8 @@ public class SeatView : MonoBehaviour
         }
     }
 
-    private void startGiftCoroutine(GameObject obj) {
-        giftCoroutine = _showGift(obj);
+    private void startGiftCoroutine(GameObject gift) {
+        giftCoroutine = _showGift(gift);
         StartCoroutine(giftCoroutine);
     }
 

@@ -110,10 +110,10 @@ public class SendChipsDialogView : MonoBehaviour
     /// <summary>
     /// max is the upper limit for this opening. Open does not reset value; Close does.
     /// </summary>
-    public void Open(int sid, uint i_max)
+    public void Open(int sid, uint max)
     {
         this.mSeatId = sid;
-        this.max = i_max;
+        this.max = max;
         this.gameObject.SetActive(true);
     }
 }

@@ -477,7 +477,7 @@ public class TableView : MonoBehaviour
     /// Both blind seats are marked and charged from server values. The board is cleared for the new
     /// hand.
     /// </summary>
-    public void HandStart(int dealerSeatId, UInt32 iBlind, int sbSeatId,ulong sbSeatBet,ulong sbSeatBalance, int bbSeatId,ulong bbSeatBet,ulong bbSeatBalance,ulong mainpot)
+    public void HandStart(int dealerSeatId, UInt32 blind, int sbSeatId,ulong sbSeatBet,ulong sbSeatBalance, int bbSeatId,ulong bbSeatBet,ulong bbSeatBalance,ulong mainpot)
     {
         SeatByRemoteId(dealerSeatId).DealerIconShow();
         SeatByRemoteId(sbSeatId).SmallBlindIconShow();
@@ -494,9 +494,9 @@ public class TableView : MonoBehaviour
     /// <summary>
     /// The label is hidden when the charge is 0 or less.
     /// </summary>
-    void updateTax(int t){
-        lblTax.text = string.Format("Service Charge applied to the Winner: {0} %", t);
-        lblTax.gameObject.SetActive(t>0);
+    void updateTax(int tax){
+        lblTax.text = string.Format("Service Charge applied to the Winner: {0} %", tax);
+        lblTax.gameObject.SetActive(tax>0);
     }
     /// <summary>
     /// Seats 6 to 9 exist only on the 9-seat layout.
