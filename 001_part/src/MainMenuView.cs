@@ -97,7 +97,7 @@ public class MainMenuView : MonoBehaviour {
         // Dialogs are closed here so the menu opens with none showing, whatever state the scene
         // was saved in.
         dlgProfile.Close();
-        dlgProfile.OnUploadAvatar += upLoadAvatar;
+        dlgProfile.OnUploadAvatar += uploadAvatar;
         dlgProfile.OnSave += saveProfile;
 
         btnTournaments = transform.Find("BigButtons Group/Tournaments Button").GetComponent<Button>();
@@ -194,7 +194,7 @@ public class MainMenuView : MonoBehaviour {
         }
     }
 
-    private void upLoadAvatar(byte[] data)
+    private void uploadAvatar(byte[] data)
     {
         // Runs as a coroutine so the upload does not block the frame; the result is only logged.
         StartCoroutine(_upload_avatar_to_server(data));
@@ -483,7 +483,7 @@ public class MainMenuView : MonoBehaviour {
         txtVersion.text = Application.version;
     }
 
-    void loadProfile(uint uid, string name, ulong chips, uint golds, uint exp, CountryCodeAlpha3 country, int counrtyOffset)
+    void loadProfile(uint uid, string name, ulong chips, uint golds, uint exp, CountryCodeAlpha3 country, int countryOffset)
     {
         txtProfileName.text = name;
 		txtProfileChips.text = chips.ToString();
@@ -496,15 +496,15 @@ public class MainMenuView : MonoBehaviour {
         up.SetActive(false);
         down.SetActive(false);
         txtCountryOffset.gameObject.SetActive(false);
-        txtCountryOffset.text = counrtyOffset.ToString();
+        txtCountryOffset.text = countryOffset.ToString();
 
-        if (counrtyOffset > 0)
+        if (countryOffset > 0)
         {
             up.SetActive(true);
             txtCountryOffset.color = Color.green;
             txtCountryOffset.gameObject.SetActive(true);
         }
-        else if (counrtyOffset < 0)
+        else if (countryOffset < 0)
         {
             txtCountryOffset.color = Color.red;
             txtCountryOffset.gameObject.SetActive(true);

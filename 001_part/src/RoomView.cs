@@ -117,7 +117,7 @@ public class RoomView : MonoBehaviour
                 GameCore.Instance.RoomOnSeatSendChips += onSendChipsWithSeat;
                 GameCore.Instance.RoomOnSeatTextChat += onTextChatWithSeat;
                 GameCore.Instance.RoomOnGiftStoreFoodList += onGiftFoodList;
-                GameCore.Instance.RoomOnGiftStoreDrinkList += onGiftDrinkLilst;
+                GameCore.Instance.RoomOnGiftStoreDrinkList += onGiftDrinkList;
                 GameCore.Instance.RoomOnGiftStoreEmojiList += onGiftEmojiList;
                 GameCore.Instance.RoomOnProfileLike += onProfileLike;
                 GameCore.Instance.RoomOnTableHandStart += onHandStart;
@@ -164,7 +164,7 @@ public class RoomView : MonoBehaviour
 		GameCore.Instance.RoomOnSeatSendChips -= onSendChipsWithSeat;
 		GameCore.Instance.RoomOnSeatTextChat -= onTextChatWithSeat;
 		GameCore.Instance.RoomOnGiftStoreFoodList -= onGiftFoodList;
-		GameCore.Instance.RoomOnGiftStoreDrinkList -= onGiftDrinkLilst;
+		GameCore.Instance.RoomOnGiftStoreDrinkList -= onGiftDrinkList;
 		GameCore.Instance.RoomOnGiftStoreEmojiList -= onGiftEmojiList;
 		GameCore.Instance.RoomOnProfileLike -= onProfileLike;
         GameCore.Instance.RoomOnTableHandStart -= onHandStart;
@@ -192,7 +192,7 @@ public class RoomView : MonoBehaviour
 
 	void onTableFriendRequest(FriendRequestInfo info)
 	{
-		TableById (1).OnFriendReqeust(info.uid);
+		TableById (1).OnFriendRequest(info.uid);
 	}
 
 	void onTableAddFriendSucceed(FriendRequestInfo info)
@@ -225,7 +225,7 @@ public class RoomView : MonoBehaviour
 		TableById (tid).GotProfileLike (uid);
 	}
 
-	void onGiftDrinkLilst(GiftList info)
+	void onGiftDrinkList(GiftList info)
 	{
 		TableById ( info.tid).GotGiftDrinkList ( info.list );
 	}

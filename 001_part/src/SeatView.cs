@@ -169,7 +169,7 @@ public class SeatView : MonoBehaviour
         this.imgSmallBlind.gameObject.SetActive(true);
     }
 
-    public void  SmallBlindIconHIde()
+    public void  SmallBlindIconHide()
     {
         imgSmallBlind.gameObject.SetActive(false);
     }
@@ -234,7 +234,7 @@ public class SeatView : MonoBehaviour
             bet = 0;
         }
         cardsBackIconHide();
-        SmallBlindIconHIde();
+        SmallBlindIconHide();
         BigBlindIconHide();
         DealerIconHide();
 
@@ -499,7 +499,7 @@ public class SeatView : MonoBehaviour
 
     }
 
-    IEnumerator CountDown(int cownDownTime)
+    IEnumerator CountDown(int secs)
     {
         countDownImage.fillAmount = 1.0f;
         countDownImage.color = Color.green;
@@ -509,7 +509,7 @@ public class SeatView : MonoBehaviour
         this.isTween = true;
         // The tween runs on its own. The loop only samples progress each frame, so a stopped timer
         // leaves the tween running on a dead local.
-        DOTween.To(() => progress, (x) => progress = x, 0, cownDownTime);
+        DOTween.To(() => progress, (x) => progress = x, 0, secs);
 
         while (countDownImage.fillAmount > 0 && isTween)
         {

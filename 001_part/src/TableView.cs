@@ -465,7 +465,7 @@ public class TableView : MonoBehaviour
         }
         return null;
     }
-    void hightlightCards(int[] ids)
+    void highlightCards(int[] ids)
     {
         foreach (var id in ids)
         {
@@ -1174,7 +1174,7 @@ public class TableView : MonoBehaviour
     public void HandHistoryNewItem(int seatid,string cards,ulong chips){
         dlgHandHistory.Add(cards,SeatByRemoteId(seatid).NickName, chips);
     }
-    public void OnFriendReqeust(UInt32 uid)
+    public void OnFriendRequest(UInt32 uid)
     {
         dlgFriendRequest.Show(uid);
     }

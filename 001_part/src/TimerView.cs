@@ -25,16 +25,16 @@ public class TimerView : MonoBehaviour
 		isTween = false;
 	}
 	
-	IEnumerator CountDown(int cownDownTime)
+	IEnumerator CountDown(int secs)
 	{
 		countDownImage.fillAmount = 1;
 		countDownImage.color = Color.green;
 		countDownImage.gameObject.SetActive (true);
 		float progress = 1;
 		isTween = true;
-		// The tween eases progress from 1 to 0 over cownDownTime seconds; the loop copies it into
+		// The tween eases progress from 1 to 0 over secs seconds; the loop copies it into
 		// fillAmount each frame.
-		DOTween.To (()=>progress,(x)=>progress=x,0,cownDownTime);
+		DOTween.To (()=>progress,(x)=>progress=x,0,secs);
 		// Stop clears isTween, so the loop ends on its next frame.
 		while (countDownImage.fillAmount > 0 && isTween) {
 			countDownImage.fillAmount = progress;
