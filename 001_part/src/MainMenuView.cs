@@ -398,7 +398,7 @@ public class MainMenuView : MonoBehaviour {
         // answered.
         Settings.Email = string.Empty;
         Settings.Password = string.Empty;
-        Settings.LoginMethod = 0;
+        Settings.LoginMethod = (int)LoginMethods.UUID;
         // Reopens the dialog with the failure message so the user can try another address.
         dlgSignUp.Open("Sign up with email failed, please use another email address.");
     }
@@ -469,7 +469,7 @@ public class MainMenuView : MonoBehaviour {
         // Sign out forgets the email login, so the next start logs in as the guest, then quits.
         Settings.Email = string.Empty;
         Settings.Password = string.Empty;
-        Settings.LoginMethod = 0;
+        Settings.LoginMethod = (int)LoginMethods.UUID;
         Application.Quit();
     }
 

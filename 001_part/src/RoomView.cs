@@ -366,7 +366,7 @@ public class RoomView : MonoBehaviour
 
         // A card value of 0 means no hole card was dealt to this player, so the hand is only shown
         // when both cards are non-zero.
-        if ( info.Card1 != 0 &&  info.Card2 != 0 )
+        if ( info.Card1 != INVALID_CARD &&  info.Card2 != INVALID_CARD )
         {
 			tv.ShowHandWithSeat(info.HumanSeatId,info.Card1, info.Card2);
 		}
