@@ -305,7 +305,7 @@ public class SeatView : MonoBehaviour
         {
             imgTournamentHeadDress.gameObject.SetActive(true);
             // Any head-dress value above 0 shows the same sprite, index 1.
-            imgTournamentHeadDress.sprite = roomView.tournamentHeadDress[(1)];
+            imgTournamentHeadDress.sprite = roomView.tournamentHeadDress[1];
         }
 
     }
@@ -517,12 +517,12 @@ public class SeatView : MonoBehaviour
 
             // The colour bands are thirds: green above 2/3, yellow between 1/3 and 2/3, red below
             // 1/3. Exactly 1/3 or 2/3 keeps the previous colour.
-            if (countDownImage.fillAmount > 0.33333334f && countDownImage.fillAmount < 0.66666670f)
+            if (countDownImage.fillAmount > 1f / 3f && countDownImage.fillAmount < 2f / 3f)
             {
                 countDownImage.color = Color.yellow;
             }
 
-            if (countDownImage.fillAmount < 0.33333334f)
+            if (countDownImage.fillAmount < 1f / 3f)
             {
                 countDownImage.color = Color.red;
             }

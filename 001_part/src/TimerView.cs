@@ -40,11 +40,11 @@ public class TimerView : MonoBehaviour
 			countDownImage.fillAmount = progress;
 			// Colour bands by fill: above two thirds stays green, middle third yellow, lowest
 			// third red.
-			if(countDownImage.fillAmount>0.33333334f&&countDownImage.fillAmount<0.6666667f)
+			if(countDownImage.fillAmount>1f/3f&&countDownImage.fillAmount<2f/3f)
 			{
 				countDownImage.color = Color.yellow;
 			}
-			if(countDownImage.fillAmount<0.33333334f)
+			if(countDownImage.fillAmount<1f/3f)
 			{
 				countDownImage.color = Color.red;
 			}
